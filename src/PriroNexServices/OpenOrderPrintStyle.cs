@@ -1,0 +1,11 @@
+namespace Flex.PriroNex.Mobile.PriroNexServices {
+    
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.raltavia.ro/services")]
+    public enum OpenOrderPrintStyle {
+        
+        /// <remarks/>
+        Grouped,
+    }
+}
