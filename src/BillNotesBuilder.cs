@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Flex.PriroNex.WebDAL;
 
 
 namespace Flex.PriroNex.Mobile

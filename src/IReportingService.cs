@@ -1,4 +1,5 @@
 using Flex.PriroNex.Mobile.PriroNexServices;
+using Flex.PriroNex.Mobile.BillUseCase;
 
 namespace Flex.PriroNex.Mobile
 {

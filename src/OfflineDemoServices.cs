@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using Flex.PriroNex.Mobile.PriroNexServices;
+using Flex.PriroNex.Mobile.BillUseCase;
 using System.Windows.Forms;
 namespace Flex.PriroNex.Mobile
 {
@@ -266,7 +267,7 @@ namespace Flex.PriroNex.Mobile
             return new AnnonymousCustomer();
         }
 
-        public Flex.PriroNex.Mobile.PriroNexServices.FailedProduct[] SendOrder(ClubTable clubTable, OrderPerSeat[] ordersPerSeats)
+        public FailedProduct[] SendOrder(ClubTable clubTable, OrderPerSeat[] ordersPerSeats)
         {
             LocalOpenOrder localOpenOrder= CreateLocalOpenOrder(ordersPerSeats);
             // The first order for a table creates its list. Later orders are appended, so one
@@ -278,7 +279,7 @@ namespace Flex.PriroNex.Mobile
             foreach(LocalOpenOrderItem orderItem in localOpenOrder.OpenOrderItems)
                 _items2OrderMapping.Add(orderItem.ID, localOpenOrder);
             MessageBox.Show("Comanda a fost trimisa");
-            return new Flex.PriroNex.Mobile.PriroNexServices.FailedProduct[]{};
+            return new FailedProduct[]{};
         }
 
         private LocalOpenOrder CreateLocalOpenOrder(OrderPerSeat[] ordersPerSeats)
@@ -310,6 +311,14 @@ namespace Flex.PriroNex.Mobile
             return new FailedProduct[]{};
         }
 
+        /// <summary>
+        /// Protocol orders are not kept off-line (see SendOrderOnProtocol).
+        /// </summary>
+        public LocalOpenOrder[] GetOpenOrders(ClubMember customer)
+        {
+            return new LocalOpenOrder[]{};
+        }
+
         public LocalOpenOrder CreateVirtualOpenOrder(ClubTable clubTable, OrderPerSeat[] ordersPerSeats, string memberCardNumber)
         {
             return CreateLocalOpenOrder(ordersPerSeats);
@@ -337,7 +346,7 @@ namespace Flex.PriroNex.Mobile
             return result.ToArray();
         }
 
-        public void Simulate(Flex.PriroNex.Mobile.PriroNexServices.ClubTable clubTable, int numberOfSimulations, int alternates, Flex.PriroNex.Mobile.PriroNexServices.FoodMenuItem[] menuItems)
+        public void Simulate(ClubTable clubTable, int numberOfSimulations, int alternates, FoodMenuItem[] menuItems)
         {
             MessageBox.Show("Simularea nu are sens in modul de lucru Offline");
         }
@@ -446,6 +455,15 @@ namespace Flex.PriroNex.Mobile
         }
         
 
+        /// <summary>
+        /// The bill's items come from a virtual order that was never kept, so there is nothing to
+        /// remove.
+        /// </summary>
+        public void PutOnProtocol(BillNote billNote)
+        {
+            MessageBox.Show("Nota de plata a fost trecuta in contul clientului");
+        }
+
         #endregion
 
         #region ILoginService Members
@@ -522,6 +540,14 @@ namespace Flex.PriroNex.Mobile
         public ClubMember[] GetCustomersWithProtocolAllowed()
         {
             return _customers.ToArray();
+        }
+
+        /// <summary>
+        /// Protocol orders are not kept off-line, so no member has open orders.
+        /// </summary>
+        public ClubMember[] GetCustomersWithOpenOrders()
+        {
+            return new ClubMember[]{};
         }
 
         public ClubMember GetClubMemberByFidelityCardNumber(String fidelityCardNumber)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Flex.PriroNex.Mobile.PriroNexServices;
+using Flex.PriroNex.Mobile.BillUseCase;
 using System.IO;
 
 namespace Flex.PriroNex.Mobile

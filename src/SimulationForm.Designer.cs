@@ -1,4 +1,3 @@
-using Flex.PriroNex.Mobile.CFSIntegration.FoodMenuItems;
 
 namespace Flex.PriroNex.Mobile
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Flex.PriroNex.Mobile.CFSIntegration.FoodMenuItems;
-using Flex.PriroNex.Mobile.CFSIntegration.Tables;
-using Flex.PriroNex.Mobile.Configurations;
-using Flex.PriroNex.Mobile.Ordering;
 using System.ComponentModel;
 
 namespace Flex.PriroNex.Mobile
