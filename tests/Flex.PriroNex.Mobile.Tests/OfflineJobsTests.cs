@@ -25,6 +25,85 @@ namespace Flex.PriroNex.Mobile.Tests
             LocalOpenOrderItem item = services.GetOpenOrders(taken).Single().OpenOrderItems.Single();
             Assert.Equal(10m, item.Value);
             Assert.Equal("2 x Cafea", item.Description);
+
+            // As the taken table's "bill" action: every open item on one note, paid, sent.
+            BillNotesBuilder builder = new BillNotesBuilder(taken, ServicesFactory.GetService<IBillingService>(),
+                new[] { item }, ServicesFactory.GetService<ICustomerService>());
+            BillNote[] notes = builder.GetBillNotes();
+            notes[0].Pay(notes[0].Customer.GetAllowedPaymentTypes()[0]);
+            using (DialogAnswerer answers = new DialogAnswerer())
+            {
+                ServicesFactory.GetService<IBillingService>().SendBills(notes);
+                Assert.Equal(new[] { "S-a tiparit o nota de plata" }, answers.Messages);
+            }
+            Assert.Null(Table.Taken(services, table.ID));
+        }
+
+        [Fact]
+        public void ReturningTheLastItemsFreesTheTable()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            LocalOpenOrderItem[] items = Table.Send(services, 2, Table.Cafea(services), Table.Ceai(services));
+
+            services.Retur(new[] { items[1] }, "andrei", "parola");
+            Assert.Equal("1 x Cafea", Table.OpenItems(services, 2).Single().Description);
+
+            services.Retur(Table.OpenItems(services, 2), "andrei", "parola");
+            Assert.Null(Table.Taken(services, 2));
+        }
+
+        [Fact]
+        public void MovedOrdersTakeTheOtherTableAndFreeTheirOwnOnceAllAreMoved()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            LocalOpenOrderItem[] items = Table.Send(services, 1, Table.Cafea(services), Table.Ceai(services));
+            ClubTable terasa = services.GetSaloons()[1].AllTables.Single();
+
+            services.MoveOrdersToAnotherTable(new[] { items[1] }, terasa);
+            Assert.Equal("1 x Cafea", Table.OpenItems(services, 1).Single().Description);
+            Assert.Equal("1 x Ceai", Table.OpenItems(services, terasa.ID).Single().Description);
+
+            services.MoveOrdersToAnotherTable(Table.OpenItems(services, 1), terasa);
+            Assert.Null(Table.Taken(services, 1));
+            Assert.Equal(new[] { 4m, 5m }, Table.OpenItems(services, terasa.ID).Select(i => i.Value));
+            // The moved items are known under their new IDs: they can be returned from the new table.
+            services.Retur(Table.OpenItems(services, terasa.ID), "andrei", "parola");
+            Assert.Null(Table.Taken(services, terasa.ID));
+        }
+    }
+
+    /// <summary>
+    /// Orders sent as the order form sends them (one seat), and the tables read back from the services.
+    /// </summary>
+    static class Table
+    {
+        public static FoodMenuItem Cafea(OfflineDemoServices s) { return (FoodMenuItem)s.GetMainMenu().Categories[0].Subitems[0]; }
+        public static FoodMenuItem Ceai(OfflineDemoServices s) { return (FoodMenuItem)s.GetMainMenu().Categories[0].Subitems[1]; }
+        public static FoodMenuItem Ciorba(OfflineDemoServices s) { return (FoodMenuItem)((FoodCategory)s.GetMainMenu().Categories[1].Subitems[0]).Subitems[0]; }
+
+        public static TakenTable Taken(OfflineDemoServices s, int tableID)
+        {
+            return s.GetSaloons().SelectMany(saloon => saloon.AllTables).OfType<TakenTable>().SingleOrDefault(t => t.ID == tableID);
+        }
+
+        public static LocalOpenOrderItem[] OpenItems(OfflineDemoServices s, int tableID)
+        {
+            return s.GetOpenOrders(Taken(s, tableID)).SelectMany(o => o.OpenOrderItems).ToArray();
+        }
+
+        /// <summary>
+        /// Sends one of each menu item to the table and returns all the table's open items.
+        /// </summary>
+        public static LocalOpenOrderItem[] Send(OfflineDemoServices s, int tableID, params FoodMenuItem[] menuItems)
+        {
+            ClubTable table = s.GetSaloons().SelectMany(saloon => saloon.AllTables).Single(t => t.ID == tableID);
+            OrderPerSeat seat = new OrderPerSeat(1);
+            new TableOrder(table).AddSeat(seat);
+            foreach (FoodMenuItem menuItem in menuItems)
+                seat.OrderItems.Add(new OrderItem(menuItem));
+            using (new DialogAnswerer())
+                s.SendOrder(table, new[] { seat });
+            return OpenItems(s, tableID);
         }
     }
 }
