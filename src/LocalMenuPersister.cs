@@ -201,6 +201,7 @@ namespace Flex.PriroNex.Mobile
             {
                 servingOptionNode = CreateNode(PRODUCT_SERVING_OPTION_NODE, xmlDoc);
                 servingOptionNode.Attributes.Append(CreateAttribute("ServingOptionID", servingOption.ServingOptionID, xmlDoc));
+                servingOptionNode.Attributes.Append(CreateAttribute("Kind", servingOption.Kind, xmlDoc));
                 // bool.ToString writes True or False, which bool.Parse accepts on read.
                 servingOptionNode.Attributes.Append(CreateAttribute("IsSelectedByDefault", servingOption.IsSelectedByDefault, xmlDoc));
 
@@ -248,6 +249,7 @@ namespace Flex.PriroNex.Mobile
             {
                 optionNode = CreateNode(SERVING_OPTION_NODE, xmlDoc);
                 optionNode.Attributes.Append(CreateAttribute("ID", option.Id, xmlDoc));
+                optionNode.Attributes.Append(CreateAttribute("Kind", option.Kind, xmlDoc));
                 optionNode.Attributes.Append(CreateAttribute("Name", option.Name, xmlDoc));
 
                 node.AppendChild(optionNode);
@@ -383,6 +385,8 @@ namespace Flex.PriroNex.Mobile
             {
                 servingOption = new ServingOptionBean();
                 servingOption.Id = int.Parse(node.Attributes["ID"].Value);
+                // Kind is missing from files saved before it was written; it then stays null on both sides.
+                servingOption.Kind = node.Attributes["Kind"] == null ? null : node.Attributes["Kind"].Value;
                 servingOption.Name = node.Attributes["Name"].Value;
 
                 res.Add(servingOption);
@@ -468,6 +472,7 @@ namespace Flex.PriroNex.Mobile
             {
                 servingOption = new ProductServingOptionBean();
                 servingOption.ServingOptionID = int.Parse(node.Attributes["ServingOptionID"].Value);
+                servingOption.Kind = node.Attributes["Kind"] == null ? null : node.Attributes["Kind"].Value;
                 // Throws FormatException for anything but True or False in any letter case,
                 // including the empty string written for a null value.
                 servingOption.IsSelectedByDefault = bool.Parse(node.Attributes["IsSelectedByDefault"].Value);
