@@ -385,8 +385,7 @@ namespace Flex.PriroNex.Mobile
             {
                 servingOption = new ServingOptionBean();
                 servingOption.Id = int.Parse(node.Attributes["ID"].Value);
-                // Kind is missing from files saved before it was written; it then stays null on both sides.
-                servingOption.Kind = node.Attributes["Kind"] == null ? null : node.Attributes["Kind"].Value;
+                servingOption.Kind = node.Attributes["Kind"].Value;
                 servingOption.Name = node.Attributes["Name"].Value;
 
                 res.Add(servingOption);
@@ -472,7 +471,7 @@ namespace Flex.PriroNex.Mobile
             {
                 servingOption = new ProductServingOptionBean();
                 servingOption.ServingOptionID = int.Parse(node.Attributes["ServingOptionID"].Value);
-                servingOption.Kind = node.Attributes["Kind"] == null ? null : node.Attributes["Kind"].Value;
+                servingOption.Kind = node.Attributes["Kind"].Value;
                 // Throws FormatException for anything but True or False in any letter case,
                 // including the empty string written for a null value.
                 servingOption.IsSelectedByDefault = bool.Parse(node.Attributes["IsSelectedByDefault"].Value);
