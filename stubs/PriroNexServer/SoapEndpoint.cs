@@ -91,16 +91,15 @@ namespace PriroNexServer
                 XmlElement credentials = (XmlElement)request.GetElementsByTagName("CallingApplicationCredentials", Service.Namespace).Item(0);
                 XmlElement body = (XmlElement)request.GetElementsByTagName("Body", SoapNamespace).Item(0);
                 XmlElement call = body.ChildNodes.OfType<XmlElement>().First();
-                WebMethod method;
-                if (!_methods.TryGetValue(call.LocalName, out method))
-                    throw new BackOfficeException("Metoda necunoscuta: " + call.LocalName);
-
                 if (credentials == null || !_backOffice.SignIn((CallingApplicationCredentials)_credentials.Deserialize(new XmlNodeReader(credentials))))
                 {
                     context.Response.StatusCode = (int)HttpStatusCode.Unauthorized;
                     context.Response.Close();
                     return;
                 }
+                WebMethod method;
+                if (!_methods.TryGetValue(call.LocalName, out method))
+                    throw new BackOfficeException("Metoda necunoscuta: " + call.LocalName);
                 object[] arguments = (object[])method.Request.Deserialize(new XmlNodeReader(call));
                 object result;
                 try
@@ -124,6 +123,8 @@ namespace PriroNexServer
                     writer.WriteStartElement("soap", "Fault", SoapNamespace);
                     writer.WriteElementString("faultcode", "soap:Server");
                     writer.WriteElementString("faultstring", message);
+                    // A fault without detail tells of the header; the calls' faults are the body's.
+                    writer.WriteElementString("detail", "");
                     writer.WriteEndElement();
                 });
                 context.Response.StatusCode = (int)HttpStatusCode.InternalServerError;
