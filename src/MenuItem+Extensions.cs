@@ -67,4 +67,46 @@ namespace Flex.PriroNex.Mobile
             }
         }
     }
+
+    /// <summary>
+    /// Menu item that opens the optional components of one order item. Its caption is fixed at
+    /// construction.
+    /// </summary>
+    public class ChangeOptionalComponentsAction : SafeMenuItem
+    {
+        private OrderItem _orderItem;
+
+        public ChangeOptionalComponentsAction(OrderItem orderItem)
+        {
+            _orderItem = orderItem;
+            this.Text = "Componente optionale pt. " + _orderItem.Description;
+        }
+
+        public OrderItem OrderItem
+        {
+            get
+            {
+                return _orderItem;
+            }
+        }
+    }
+
+    public class RemoveOrderItemAction : SafeMenuItem
+    {
+        private OrderItemView _orderItemView;
+
+        public RemoveOrderItemAction(OrderItemView orderItemView)
+        {
+            _orderItemView = orderItemView;
+            this.Text = "Renunta la " + _orderItemView.OrderItem.Description;
+        }
+
+        public OrderItemView OrderItemView
+        {
+            get
+            {
+                return _orderItemView;
+            }
+        }
+    }
 }
