@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Flex.PriroNex.Mobile.Tests
+{
+    /// <summary>
+    /// The user's part in a job: each step answers the next dialog of its type (after the
+    /// dialog's loop has started); MessageBoxes are answered OK; any other dialog is cancelled
+    /// and noted.
+    /// </summary>
+    internal sealed class Script
+    {
+        private readonly Queue<KeyValuePair<Type, Action<Form>>> _steps = new Queue<KeyValuePair<Type, Action<Form>>>();
+        public readonly List<string> Unexpected = new List<string>();
+
+        public Script Then<T>(Action<T> step) where T : Form
+        {
+            _steps.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), delegate(Form f) { step((T)f); }));
+            return this;
+        }
+
+        public bool Answer(Form form)
+        {
+            if (_steps.Count > 0 && _steps.Peek().Key.IsInstanceOfType(form))
+            {
+                Action<Form> step = _steps.Dequeue().Value;
+                form.BeginInvoke((MethodInvoker)delegate { step(form); });
+                return true;
+            }
+            if (form.GetType().FullName.Contains("MessageBox+"))
+                return false;
+            Unexpected.Add(form.GetType().Name);
+            form.BeginInvoke((MethodInvoker)form.Close);
+            return true;
+        }
+
+        /// <summary>
+        /// Runs the job with this script answering its dialogs; returns the MessageBoxes' texts.
+        /// </summary>
+        public List<string> Run(Action job)
+        {
+            using (DialogAnswerer answers = new DialogAnswerer(Answer))
+            {
+                job();
+                Assert.Empty(Unexpected);
+                Assert.Empty(_steps);
+                return answers.Messages;
+            }
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A tap on the named control of the form, as the user's tap raises it.
+        /// </summary>
+        public static void Tap(object owner, string control)
+        {
+            Tap(Get<Control>(owner, control));
+        }
+
+        public static void Tap(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        public static void Select(ListView list, Func<ListViewItem, bool> row)
+        {
+            list.SelectedItems.Clear();
+            list.Items.Cast<ListViewItem>().First(row).Selected = true;
+        }
+
+        public static void PickTable(ClubTableSelector selector, string name)
+        {
+            ClubTablesListView view = Get<ClubTablesListView>(selector, "clubTablesListView1");
+            Control[] tiles = Get<Panel>(view, "pnlTables").Controls.Cast<Control>().ToArray();
+            Tap(tiles.First(t => t.Visible && ((ClubTableListViewItem)t).ClubTable.Name == name));
+        }
+    }
+
+    public class TakenTableJobsTests
+    {
+        /// <summary>
+        /// Table 1 with 2 x Cafea on seat 1 and 1 x Ceai, 1 x Cafea on seat 2.
+        /// </summary>
+        internal static TakenTable TableWithOrder(OfflineDemoServices services)
+        {
+            FreeTable table = services.GetSaloons()[0].AllFreeTables[0];
+            IFoodMenuItem[] drinks = services.GetMainMenu().Categories[0].Subitems;
+            OrderPerSeat seat1 = new OrderPerSeat(1), seat2 = new OrderPerSeat(2);
+            seat1.OrderItems.Add(new OrderItem((FoodMenuItem)drinks[0]) { NumberOfOrderedProducts = 2 });
+            seat2.OrderItems.Add(new OrderItem((FoodMenuItem)drinks[1]) { NumberOfOrderedProducts = 1 });
+            seat2.OrderItems.Add(new OrderItem((FoodMenuItem)drinks[0]) { NumberOfOrderedProducts = 1 });
+            using (new DialogAnswerer())
+                services.SendOrder(table, new[] { seat1, seat2 });
+            return TakenTable(services, table.Name);
+        }
+
+        internal static TakenTable TakenTable(IConfigurationsService services, string name)
+        {
+            return services.GetSaloons().SelectMany(s => s.AllTables).OfType<TakenTable>().SingleOrDefault(t => t.Name == name);
+        }
+
+        internal static string[] Rows(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(r => string.Join(" | ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+        }
+
+        [Fact]
+        public void TheTablesOrdersAreViewedBySeatAndItsConsumptionPrinted()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            TakenTable table = TableWithOrder(services);
+            string[] rows = null, total = null;
+            TakenTableExtraActions actions = new TakenTableExtraActions(table);
+            new Script()
+                .Then<TakenTableExtraActions>(f => { Script.Tap(f, "butViewTableOrders"); Script.Tap(f, "butPrintOrders"); })
+                .Then<TableOrdersViewer>(f =>
+                {
+                    rows = Rows(Script.Get<ListView>(f, "listView1"));
+                    total = new[] { Script.Get<Label>(f, "lblTotal").Text };
+                    Script.Tap(f, "butPrint");
+                    Script.Tap(f, "butClose");
+                })
+                .Run(() => Assert.Equal(DialogResult.OK, actions.ShowDialog()));
+
+            Assert.Equal(new[] { "Loc 1", "  2 x Cafea | 10.00", "Loc 2", "  1 x Ceai | 4.00", "  1 x Cafea | 5.00" }, rows);
+            Assert.Equal("Total: 19.00 RON", total[0]);
+        }
+
+        [Fact]
+        public void CheckedItemsAreReturnedAndTheRestStay()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            TakenTable table = TableWithOrder(services);
+            DialogResult result = DialogResult.None;
+            List<string> messages = new Script()
+                .Then<TakenTableExtraActions>(f => { Script.Tap(f, "butRetur"); Script.Tap(f, "butRetur"); Script.Tap(f, "butClose"); })
+                .Then<ReturForm>(f =>
+                {
+                    ListView list = Script.Get<ListView>(f, "listView1");
+                    Assert.Equal(new[] { "2 x Cafea | 1 | 10.00", "1 x Ceai | 2 | 4.00", "1 x Cafea | 2 | 5.00" }, Rows(list));
+                    Script.Tap(f, "butRetur");
+                    list.Items[0].Checked = list.Items[1].Checked = true;
+                    Script.Tap(f, "butRetur");
+                    result = f.DialogResult;
+                })
+                .Then<ReturForm>(f => Script.Tap(f, "butCancel"))
+                .Run(() => new TakenTableExtraActions(table).ShowDialog());
+
+            Assert.Equal(new[] { "Nu ati ales nici un produs pentru retur" }, messages);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal("1 x Cafea", services.GetOpenOrders(table).Single().OpenOrderItems.Single().Description);
+        }
+
+        [Fact]
+        public void TheOrdersMoveToAnotherTableButNotToTheSameOne()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            TakenTable table = TableWithOrder(services);
+            string[] shown = null;
+            List<string> messages = new Script()
+                .Then<TakenTableExtraActions>(f => { Script.Tap(f, "butMoveOrdersToAnotherTable"); Script.Tap(f, "butMoveOrdersToAnotherTable"); })
+                .Then<ClubTableSelector>(f => Script.PickTable(f, "1"))
+                .Then<ClubTableSelector>(f =>
+                {
+                    ComboBox saloons = Script.Get<ComboBox>(f, "cboSaloons");
+                    saloons.SelectedIndex = 1;
+                    Script.PickTable(f, "T1");
+                })
+                .Then<OrdersMovingConfirmationForm>(f =>
+                {
+                    shown = new[] { Script.Get<Label>(f, "lblQuestion").Text };
+                    Script.Tap(f, "butMove");
+                })
+                .Run(() => Assert.Equal(DialogResult.OK, new TakenTableExtraActions(table).ShowDialog()));
+
+            Assert.Equal(new[] { "Trebuie sa alegeti o masa diferita de masa 1" }, messages);
+            Assert.Equal("Mutati comanda de la masa 1 la masa T1?", shown[0]);
+            Assert.Null(TakenTable(services, "1"));
+            Assert.Equal(19m, services.GetOpenOrders(TakenTable(services, "T1")).SelectMany(o => o.OpenOrderItems).Sum(i => i.Value));
+        }
+
+        [Fact]
+        public void AnotherOrderIsAddedToTheTable()
+        {
+            OfflineDemoServices services = TestEnvironment.UseOffline();
+            TakenTable table = TableWithOrder(services);
+            FoodMenuItem ceai = (FoodMenuItem)services.GetMainMenu().Categories[0].Subitems[1];
+            List<string> messages = new Script()
+                .Then<TakenTableExtraActions>(f => Script.Tap(f, "butNewOrder"))
+                .Then<OrderView>(f =>
+                {
+                    Script.Get<TableOrder>(f, "_tableOrder")[0].OrderItems.Add(new OrderItem(ceai) { NumberOfOrderedProducts = 3 });
+                    Script.Tap(f, "butOK");
+                })
+                .Run(() => Assert.Equal(DialogResult.OK, new TakenTableExtraActions(table).ShowDialog()));
+
+            Assert.Equal(new[] { "Comanda a fost trimisa" }, messages);
+            Assert.Equal("3 x Ceai", services.GetOpenOrders(table)[1].OpenOrderItems.Single().Description);
+        }
+    }
+}
