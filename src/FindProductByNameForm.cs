@@ -177,7 +177,9 @@ namespace Flex.PriroNex.Mobile
 
 			// Both sides are lowercased, so matching ignores case. Empty text matches every
 			// product, because IndexOf("") is 0.
-			bindingSource1.DataSource = GetProductsByName(item, textBoxWithInputActivation1.Text.ToLower());
+			// Bound to the grid itself: through bindingSource1, Mono's DataGrid moves to the first row
+			// of the new list before it has made its rows, and throws.
+			dataGrid1.DataSource = GetProductsByName(item, textBoxWithInputActivation1.Text.ToLower());
 		}
 
 		private List<FoundProduct> GetProductsByName(IFoodMenuItem item, string text)
