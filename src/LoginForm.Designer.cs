@@ -117,7 +117,7 @@ namespace Flex.PriroNex.Mobile
             // cboUserName
             // 
             this.cboUserName.ActivateInputPanelOnEnter = true;
-            this.cboUserName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboUserName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
             this.cboUserName.Location = new System.Drawing.Point(73, 3);
             this.cboUserName.Name = "cboUserName";
             this.cboUserName.Size = new System.Drawing.Size(165, 23);

@@ -97,7 +97,9 @@ namespace Flex.PriroNex.Mobile
             mnuDemo.Text = "Demo";
             mnuDemo.MenuItems.Add(SafeMenuItem.CreateSafeMenuItem("Salveaza meniul local", delegate { configurations.SaveMenuLocal(); }));
             mnuProgram.MenuItems.Add(mnuDemo);
-            mnuProgram.MenuItems.Add(SafeMenuItem.CreateSafeMenuItem("Instaleaza ultima versiune", delegate { ApplicationInstaller.InstallLastVersion(this); }));
+            // Installing needs the server, as on the login form.
+            if (LocalConfigurations.CurrentWorkingMode == WorkingMode.OnLine)
+                mnuProgram.MenuItems.Add(SafeMenuItem.CreateSafeMenuItem("Instaleaza ultima versiune", delegate { ApplicationInstaller.InstallLastVersion(this); }));
             mnuProgram.MenuItems.Add(SafeMenuItem.CreateSafeMenuItem("Iesire", delegate { Close(); }));
         }
 

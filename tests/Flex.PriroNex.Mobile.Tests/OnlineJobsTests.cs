@@ -43,12 +43,12 @@ namespace Flex.PriroNex.Mobile.Tests
             return null;
         }
 
-        private static OrderItem Ordered(string name, decimal quantity)
+        internal static OrderItem Ordered(string name, decimal quantity)
         {
             return new OrderItem(Food(Service<IConfigurationsService>().GetMainMenu().Categories, name)) { NumberOfOrderedProducts = quantity };
         }
 
-        private static FailedProduct[] Send(ClubTable table, params OrderItem[] items)
+        internal static FailedProduct[] Send(ClubTable table, params OrderItem[] items)
         {
             OrderPerSeat seat = new OrderPerSeat(1);
             new TableOrder(table).AddSeat(seat);

@@ -118,7 +118,7 @@ namespace Flex.PriroNex.Mobile.Tests
     }
 
     /// <summary>
-    /// Answers the modal dialogs that a job opens, as a user would: while it lives, a timer on the
+    /// Answers the dialogs and forms that a job opens, as a user would: while it lives, a timer on the
     /// test's thread hands each newly shown form to the test's handler, which closes it.
     /// MessageBoxes are answered with OK unless the handler takes them; their texts are kept.
     /// </summary>
@@ -155,7 +155,7 @@ namespace Flex.PriroNex.Mobile.Tests
             for (int i = open.Count - 1; i >= 0; i--)
             {
                 Form form = open[i];
-                if (!form.Visible || !form.Modal || _handled.Contains(form))
+                if (!form.Visible || _handled.Contains(form))
                     continue;
                 _handled.Add(form);
                 bool isMessageBox = form.GetType().FullName.Contains("MessageBox+");

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Flex.PriroNex.Mobile.Tests
+{
+    /// <summary>
+    /// The program started as its users start it (Program.Main), and the jobs of the tables
+    /// screen's menu.
+    /// </summary>
+    public class StartTests : IDisposable
+    {
+        private const string OfflineKey = @"HKEY_LOCAL_MACHINE\Software\RaltaVia\E-Club";
+        private StandInServer _server;
+
+        public void Dispose()
+        {
+            if (_server != null)
+                _server.Dispose();
+            Registry.LocalMachine.DeleteSubKeyTree(@"Software\RaltaVia", false);
+        }
+
+        private static List<string> RunProgram(Script script)
+        {
+            MethodInfo main = typeof(MainForm).Assembly.GetType("Flex.PriroNex.Mobile.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            return script.Run(() => main.Invoke(null, null));
+        }
+
+        private static void LogIn(LoginForm form, string user, string password, string url)
+        {
+            Script.Get<ComboBox>(form, "cboUserName").Text = user;
+            Script.Get<TextBox>(form, "txtPassword").Text = password;
+            Script.Get<ComboBox>(form, "cboServerUrl").Text = url;
+            Script.Tap(form, "butOK");
+        }
+
+        /// <summary>
+        /// The saloon shown and the names of its tables, taken ones marked with a star.
+        /// </summary>
+        private static string Shown(MainForm form)
+        {
+            ClubTablesListView view = Script.Get<ClubTablesListView>(form, "lstTables");
+            IEnumerable<ClubTable> tables = Script.Get<Panel>(view, "pnlTables").Controls.Cast<Control>()
+                .Where(t => t.Visible).Select(t => ((ClubTableListViewItem)t).ClubTable).OrderBy(t => t.Name);
+            return Script.Get<ComboBox>(form, "cboSaloon").Text + ": " + string.Join(" ", tables.Select(t => t.Name + (t is TakenTable ? "*" : "")));
+        }
+
+        private static void TapTable(MainForm form, string name)
+        {
+            ClubTablesListView view = Script.Get<ClubTablesListView>(form, "lstTables");
+            Script.Tap(Script.Get<Panel>(view, "pnlTables").Controls.Cast<Control>().First(t => t.Visible && ((ClubTableListViewItem)t).ClubTable.Name == name));
+        }
+
+        private static MenuItem Entry(Form form, string text)
+        {
+            Stack<MenuItem> items = new Stack<MenuItem>(form.Menu.MenuItems.Cast<MenuItem>());
+            while (items.Count > 0)
+            {
+                MenuItem item = items.Pop();
+                if (item.Text == text)
+                    return item;
+                foreach (MenuItem child in item.MenuItems)
+                    items.Push(child);
+            }
+            return null;
+        }
+
+        private static string MessageText(MobileMessageBox box)
+        {
+            string text = Script.Get<TextBox>(box, "txtMessage").Text;
+            box.Close();
+            return text;
+        }
+
+        private void LogInOnline(string user, string password)
+        {
+            _server = new StandInServer();
+            TestEnvironment.Use(WorkingMode.OnLine);
+            ServicesFactory.GetService<ILoginService>().Login(user, password, _server.Url);
+        }
+
+        [Fact]
+        public void OnlineAWrongPasswordIsRefusedThenTheTablesScreenShowsTheSaloonsTables()
+        {
+            _server = new StandInServer();
+            TestEnvironment.Use(WorkingMode.OnLine);
+            string refused = null, shown = null;
+            RunProgram(new Script()
+                .Then<LoginForm>(f => { LogIn(f, "Ion", "gresita", _server.Url); LogIn(f, "Ion", "1234", _server.Url); })
+                .Then<MobileMessageBox>(f => refused = MessageText(f))
+                .Then<MainForm>(f => { shown = Shown(f); f.Close(); }));
+
+            Assert.Equal("Numele sau parola introdusa nu este corect(a) !", refused);
+            Assert.Equal("Salon 1: 1 2 3", shown);
+        }
+
+        [Fact]
+        public void OfflineIsRefusedUntilTheMenuIsSavedLocally()
+        {
+            Registry.SetValue(OfflineKey, "AllowWorkOffline", "Yes");
+            TestEnvironment.Use(WorkingMode.OnLine);
+            List<string> messages = RunProgram(new Script()
+                .Then<WorkingModeSelectionForm>(f =>
+                {
+                    Script.Get<RadioButton>(f, "rbtOffline").Checked = true;
+                    Script.Get<RadioButton>(f, "rbtOnline").Checked = true;
+                })
+                .Then<LoginForm>(f => Script.Tap(f, "butCancel")));
+
+            Assert.Equal(new[] { "Fisierul cu meniul nu a fost salvat in prealabil local. Intrati mai intai in modul de lucru On-line si salvati meniul local din optiunea Demo -> Salveaza meniul local" }, messages);
+            Assert.Equal(WorkingMode.OnLine, LocalConfigurations.CurrentWorkingMode);
+        }
+
+        [Fact]
+        public void OfflineAnOrderFromTheTablesScreenTakesTheTable()
+        {
+            Registry.SetValue(OfflineKey, "AllowWorkOffline", "Yes");
+            TestEnvironment.UseOffline();
+            string before = null, after = null;
+            List<string> messages = RunProgram(new Script()
+                .Then<WorkingModeSelectionForm>(f => Script.Get<RadioButton>(f, "rbtOffline").Checked = true)
+                .Then<LoginForm>(f => LogIn(f, "ana", "", ""))
+                .Then<MainForm>(f => { before = Shown(f); TapTable(f, "2"); after = Shown(f); f.Close(); })
+                .Then<OrderView>(f =>
+                {
+                    IFoodMenuItem cafea = ServicesFactory.GetService<IConfigurationsService>().GetMainMenu().Categories[0].Subitems[0];
+                    Script.Get<TableOrder>(f, "_tableOrder")[0].OrderItems.Add(new OrderItem((FoodMenuItem)cafea));
+                    Script.Tap(f, "butOK");
+                }));
+
+            Assert.Equal(new[] { "Comanda a fost trimisa" }, messages);
+            Assert.Equal("Salon 1: 1 2", before);
+            Assert.Equal("Salon 1: 1 2*", after);
+        }
+
+        [Fact]
+        public void TheWaitersSalesAndBillNotesOfTheShiftWithACopyReprinted()
+        {
+            LogInOnline("Ion", "1234");
+            OnlineJobsTests.Send(Salon1Table("1"), OnlineJobsTests.Ordered("Cafea", 2));
+            TakenTable table = ServicesFactory.GetService<IConfigurationsService>().GetSaloons()[0].AllTables.OfType<TakenTable>().Single();
+            AnnonymousCustomer customer = new AnnonymousCustomer();
+            BillNote bill = new BillNote(customer, ServicesFactory.GetService<IOrderService>().GetOpenOrders(table)[0].OpenOrderItems, ServicesFactory.GetService<IBillingService>());
+            bill.Pay(customer.GetAllowedPaymentTypes()[0]);
+            bill.TransactionClosingMethod = customer.TransactionClosingMethods[0];
+            ServicesFactory.GetService<IBillingService>().SendBills(new[] { bill });
+            MainForm main = new MainForm();
+            string sales = null;
+            string[] notes = null;
+            List<string> messages = new Script()
+                .Then<MobileMessageBox>(f => sales = MessageText(f))
+                .Then<WaiterBillNotesForm>(f =>
+                {
+                    ListBox list = Script.Get<ListBox>(f, "lstBillNotes");
+                    notes = list.Items.Cast<object>().Select(o => o.ToString().Substring(0, 7)).ToArray();
+                    list.SelectedIndex = 0;
+                    Script.Tap(f, "butPrintCopy");
+                    Script.Tap(f, "butClose");
+                })
+                .Run(() => { Entry(main, "Vanzarile mele").PerformClick(); Entry(main, "Notele de plata din tura").PerformClick(); });
+
+            Assert.Contains("Cash: 10.00", sales);
+            Assert.Equal(new[] { "Masa 1," }, notes);
+            Assert.Equal(new[] { "S-a tiparit o copie a notei de plata" }, messages);
+            Assert.Contains("Copie nota de plata", _server.Log);
+        }
+
+        [Fact]
+        public void ThePasswordIsChangedAndTheMenuSavedLocallyAndRefreshed()
+        {
+            LogInOnline("Maria", "5678");
+            MainForm main = new MainForm();
+            typeof(OrderperSeatView).GetField("LastSelectedFoodMenuItem", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, ServicesFactory.GetService<IConfigurationsService>().GetMainMenu().Categories[0]);
+            new Script()
+                .Then<ChangePasswordForm>(f =>
+                {
+                    Script.Get<TextBox>(f, "txtOldPassword").Text = "5678";
+                    Script.Get<TextBox>(f, "txtNewPassword").Text = Script.Get<TextBox>(f, "txtConfirmNewPassword").Text = "4321";
+                    Script.Tap(f, "butOK");
+                })
+                .Run(() =>
+                {
+                    Entry(main, "Schimba parola").PerformClick();
+                    Entry(main, "Salveaza meniul local").PerformClick();
+                    Entry(main, "Reincarca meniul").PerformClick();
+                });
+
+            Assert.Null(Entry(main, "Simulare"));
+            Assert.True(LocalMenuPersister.IsMenuLocallySaved);
+            Assert.Null(typeof(OrderperSeatView).GetField("LastSelectedFoodMenuItem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
+            TestEnvironment.Use(WorkingMode.OnLine);
+            ServicesFactory.GetService<ILoginService>().Login("Maria", "4321", _server.Url);
+        }
+
+        [Fact]
+        public void AnAdminReachesTheSimulationAndATakenTableItsActions()
+        {
+            LogInOnline("Ion", "1234");
+            OnlineJobsTests.Send(Salon1Table("3"), OnlineJobsTests.Ordered("Cafea", 1));
+            string shown = null;
+            new Script()
+                .Then<MainForm>(f => { TapTable(f, "3"); Entry(f, "Simulare").PerformClick(); shown = Shown(f); Entry(f, "Iesire").PerformClick(); })
+                .Then<TakenTableExtraActions>(f => Script.Tap(f, "butClose"))
+                .Then<SimulationForm>(f => f.Close())
+                .Run(() => new MainForm().ShowDialog());
+
+            Assert.Equal("Salon 1: 1 2 3*", shown);
+        }
+
+        private static ClubTable Salon1Table(string name)
+        {
+            return ServicesFactory.GetService<IConfigurationsService>().GetSaloons()[0].AllTables.Single(t => t.Name == name);
+        }
+    }
+}
