@@ -69,7 +69,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butPreviousPage.Location = new System.Drawing.Point(2, 269);
             this.butPreviousPage.Name = "butPreviousPage";
-            this.butPreviousPage.Size = new System.Drawing.Size(30, 20);
+            this.butPreviousPage.Size = new System.Drawing.Size(30, 22);
             this.butPreviousPage.TabIndex = 2;
             this.butPreviousPage.Text = "<<";
             this.butPreviousPage.Click += new System.EventHandler(this.butPreviousPage_Click);
@@ -78,7 +78,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butNextPage.Location = new System.Drawing.Point(36, 269);
             this.butNextPage.Name = "butNextPage";
-            this.butNextPage.Size = new System.Drawing.Size(30, 20);
+            this.butNextPage.Size = new System.Drawing.Size(30, 22);
             this.butNextPage.TabIndex = 3;
             this.butNextPage.Text = ">>";
             this.butNextPage.Click += new System.EventHandler(this.butNextPage_Click);
@@ -87,7 +87,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butFindByName.Location = new System.Drawing.Point(154, 269);
             this.butFindByName.Name = "butFindByName";
-            this.butFindByName.Size = new System.Drawing.Size(78, 20);
+            this.butFindByName.Size = new System.Drawing.Size(78, 22);
             this.butFindByName.TabIndex = 4;
             this.butFindByName.Text = "Cauta ...";
             this.butFindByName.Click += new System.EventHandler(this.butFindByName_Click);

@@ -42,7 +42,7 @@ namespace Flex.PriroNex.Mobile
             this.lblTitle.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
             this.lblTitle.Location = new System.Drawing.Point(3, 3);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Size = new System.Drawing.Size(232, 20);
+            this.lblTitle.Size = new System.Drawing.Size(232, 22);
             // 
             // pnlComponents
             // 
@@ -55,7 +55,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butOK.Location = new System.Drawing.Point(3, 269);
             this.butOK.Name = "butOK";
-            this.butOK.Size = new System.Drawing.Size(72, 20);
+            this.butOK.Size = new System.Drawing.Size(72, 22);
             this.butOK.TabIndex = 1;
             this.butOK.Text = "OK";
             this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -64,7 +64,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butCancel.Location = new System.Drawing.Point(163, 269);
             this.butCancel.Name = "butCancel";
-            this.butCancel.Size = new System.Drawing.Size(72, 20);
+            this.butCancel.Size = new System.Drawing.Size(72, 22);
             this.butCancel.TabIndex = 2;
             this.butCancel.Text = "Renunta";
             this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

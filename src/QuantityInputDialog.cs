@@ -38,7 +38,7 @@ namespace Flex.PriroNex.Mobile
             this.lblQuantity.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
             this.lblQuantity.Location = new System.Drawing.Point(7, 11);
             this.lblQuantity.Name = "lblQuantity";
-            this.lblQuantity.Size = new System.Drawing.Size(217, 20);
+            this.lblQuantity.Size = new System.Drawing.Size(217, 22);
             this.lblQuantity.Text = "Cantitate";
             // 
             // txtQuantity
@@ -57,7 +57,7 @@ namespace Flex.PriroNex.Mobile
             this.butOK.Enabled = false;
             this.butOK.Location = new System.Drawing.Point(7, 70);
             this.butOK.Name = "butOK";
-            this.butOK.Size = new System.Drawing.Size(72, 20);
+            this.butOK.Size = new System.Drawing.Size(72, 22);
             this.butOK.TabIndex = 1;
             this.butOK.Text = "OK";
             this.butOK.Click += new System.EventHandler(this.butOK_Click);
@@ -66,7 +66,7 @@ namespace Flex.PriroNex.Mobile
             // 
             this.butCancel.Location = new System.Drawing.Point(152, 70);
             this.butCancel.Name = "butCancel";
-            this.butCancel.Size = new System.Drawing.Size(72, 20);
+            this.butCancel.Size = new System.Drawing.Size(72, 22);
             this.butCancel.TabIndex = 2;
             this.butCancel.Text = "Renunta";
             this.butCancel.Click += new System.EventHandler(this.butCancel_Click);

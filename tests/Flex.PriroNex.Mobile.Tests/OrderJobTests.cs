@@ -122,14 +122,18 @@ namespace Flex.PriroNex.Mobile.Tests
 
         internal static void Pick(Control picker, string name)
         {
-            All(picker).OfType<PaginatorItem>().Single(r => r.Visible && r.Text == name).PerformClick();
+            Tap(All(picker).OfType<PaginatorItem>().Single(r => r.Visible && r.Text == name));
         }
 
         /// <summary>Taps a link of the picker's navigation bar (the path from the main menu).</summary>
         internal static void FollowPath(Control picker, string name)
         {
-            Control link = All(picker).OfType<LinkLabel>().Single(l => l.Text == name);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { EventArgs.Empty });
+            Tap(All(picker).OfType<LinkLabel>().Single(l => l.Text == name));
+        }
+
+        internal static void Tap(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 
