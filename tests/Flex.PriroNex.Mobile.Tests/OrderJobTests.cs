@@ -84,6 +84,40 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal(DialogResult.Cancel, screen.NewOrder(table));
         }
 
+        [Fact]
+        public void OnLineTheProductsTheServerRefusesAreListedAndTheOrderStaysOpen()
+        {
+            using (StandInServer server = new StandInServer())
+            {
+                TestEnvironment.Use(WorkingMode.OnLine);
+                ServicesFactory.GetService<ILoginService>().Login("Ion", "1234", server.Url);
+                IConfigurationsService config = ServicesFactory.GetService<IConfigurationsService>();
+                ClubTable table = config.GetSaloons()[0].AllFreeTables[0];
+                string refusal = null;
+
+                OrderScreen screen = new OrderScreen(delegate(OrderScreen s)
+                {
+                    s.Expect<MenuItemSelector>(p => { Pick(p, "Bauturi"); Pick(p, "Cafea"); });
+                    s.Choose(1, null, "Alege din Meniul principal");
+                    s.Expect<MenuItemSelector>(p => { Pick(p, "Mancare"); Pick(p, "Papanasi"); });
+                    s.Choose(1, null, "Alege din Meniul principal");
+                    s.Expect<QuantityInputDialog>(f => { OnlyControl<DecimalBox>(f, null).Value = 3; OnlyControl<Button>(f, "butOK").PerformClick(); });
+                    s.Choose(1, "Papanasi", "Multiplica Papanasi");
+
+                    s.Expect<MobileMessageBox>(f => { refusal = OnlyControl<TextBox>(f, "txtMessage").Text; f.Close(); });
+                    s.Click("butOK");
+                    Assert.True(s.View.Visible);
+                    s.Expect<Form>(box => box.DialogResult = DialogResult.Yes);
+                    s.Click("butCancel");
+                });
+                Assert.Equal(DialogResult.Cancel, screen.NewOrder(table));
+                Assert.EndsWith("\r\n\r\n1. Produsul Papanasi nu mai este in stoc (2):\r\n", refusal);
+
+                TakenTable taken = config.GetSaloons()[0].AllTables.OfType<TakenTable>().Single();
+                Assert.Equal(new[] { "1 x Cafea" }, ServicesFactory.GetService<IOrderService>().GetOpenOrders(taken).Single().OpenOrderItems.Select(i => i.Description));
+            }
+        }
+
         /// <summary>
         /// SampleMenu with twenty more drinks, "Suc 1" to "Suc 20", so that drinks take two pages.
         /// </summary>
