@@ -102,17 +102,17 @@ namespace Flex.PriroNex.Mobile
                     Label label = new Label();
                     label.Text = option.Kind;
                     label.Location = new System.Drawing.Point(0, top);
-                    label.Size = new System.Drawing.Size(210, 20);
+                    label.Size = new System.Drawing.Size(210, 22);
                     pnlOptions.Controls.Add(label);
 
                     list = new ComboBox();
                     list.DropDownStyle = ComboBoxStyle.DropDownList;
-                    list.Location = new System.Drawing.Point(0, top + 20);
+                    list.Location = new System.Drawing.Point(0, top + 22);
                     list.Size = new System.Drawing.Size(210, 22);
                     list.Tag = option.Kind;
                     pnlOptions.Controls.Add(list);
                     _optionLists.Add(list);
-                    top += 48;
+                    top += 50;
                 }
                 list.Items.Add(option);
                 if (list.SelectedIndex < 0 && option.IsSelectedByDefault)
