@@ -199,11 +199,6 @@ namespace Flex.PriroNex.Mobile.Tests
             return result;
         }
 
-        private void Forget(object sender, FormClosedEventArgs e)
-        {
-            ((List<Form>)typeof(DialogAnswerer).GetField("_handled", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Answers)).Remove((Form)sender);
-        }
-
         public void Expect<T>(Action<T> answer) where T : Form
         {
             _expected.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => answer((T)f)));
@@ -211,10 +206,6 @@ namespace Flex.PriroNex.Mobile.Tests
 
         private bool Answer(Form form)
         {
-            // MenuItemSelector is made once and shown again for every pick; DialogAnswerer answers a
-            // form once, so it is told to forget the form when it closes.
-            form.FormClosed -= Forget;
-            form.FormClosed += Forget;
             if (form is OrderView)
             {
                 View = (OrderView)form;

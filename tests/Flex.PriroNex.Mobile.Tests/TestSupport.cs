@@ -158,6 +158,8 @@ namespace Flex.PriroNex.Mobile.Tests
                 if (!form.Visible || _handled.Contains(form))
                     continue;
                 _handled.Add(form);
+                // A form shown again (a dialog made once and reused) is answered again.
+                form.VisibleChanged += delegate { if (!form.Visible) _handled.Remove(form); };
                 bool isMessageBox = form.GetType().FullName.Contains("MessageBox+");
                 if (isMessageBox)
                     Messages.Add(MessageOf(form));
