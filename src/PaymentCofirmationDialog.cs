@@ -101,8 +101,9 @@ namespace Flex.PriroNex.Mobile
 
         private void butYes_Click(object sender, EventArgs e)
         {
-            // ShowDialog returns this value to the caller. The No button returns No.
-            DialogResult = DialogResult.Yes;
+            // ShowDialog returns this value to the caller, which goes on only on OK. The No button
+            // returns No.
+            DialogResult = DialogResult.OK;
             this.Close();
         }
 

@@ -44,7 +44,12 @@ namespace Flex.PriroNex.Mobile.Tests
         public List<string> Run(Action job)
         {
             using (DialogAnswerer answers = new DialogAnswerer(Answer))
+            using (Timer watchdog = new Timer())
             {
+                // A dialog the script leaves open would hang the run: all are closed after a while.
+                watchdog.Interval = 20000;
+                watchdog.Tick += delegate { Unexpected.Add("timeout"); foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close(); };
+                watchdog.Start();
                 job();
                 Assert.Empty(Unexpected);
                 Assert.Empty(_steps);
