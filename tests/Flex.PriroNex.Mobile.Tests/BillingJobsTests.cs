@@ -68,7 +68,12 @@ namespace Flex.PriroNex.Mobile.Tests
                     Script.Tap(f, "butOK");
                 })
                 .Then<PaymentCofirmationDialog>(f => Script.Tap(f, "butYes"))
-                .Then<TransactionClosingMethodSelector_MultipleBillNotesUseCase>(f => Script.Tap(f, "butOK"))
+                .Then<TransactionClosingMethodSelector_MultipleBillNotesUseCase>(f =>
+                {
+                    Control note2 = Script.Get<Panel>(f, "pnlBillNotes").Controls.Cast<Control>().First(c => Script.Get<Label>(c, "lblBillNote").Text == "Nota 2");
+                    Script.Get<ComboBox>(note2, "cmbClosingMethods").SelectedIndex = 1;
+                    Script.Tap(f, "butOK");
+                })
                 .Run(() => Assert.Equal(DialogResult.OK, new TakenTableExtraActions(table).ShowDialog()));
 
             Assert.Equal(new[] { "1 x Cafea | 5.00 | Mai tarziu", "1 x Ceai | 4.00 | Nota 2", "2 x Cafea | 10.00 | Nota 1" }, split);
@@ -77,6 +82,7 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal(9m, notes[0].TotalCuDiscount);
             Assert.Equal(new[] { 4m, 5m }, notes[0].Payments.Select(p => p.Amount));
             Assert.Equal("Cash", notes[1].Payments.Single().PaymentType.Description);
+            Assert.Equal(new[] { "Bon fiscal", "Factura" }, notes.Select(n => n.TransactionClosingMethod.Denumire));
             Assert.Equal("1 x Cafea", services.GetOpenOrders(table).Single().OpenOrderItems.Single().Description);
 
             messages = new Script()
