@@ -363,6 +363,7 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
+            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 270);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(75, 20);
@@ -372,6 +373,7 @@ namespace Flex.PriroNex.Mobile
             // 
             // butNext
             // 
+            this.butNext.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butNext.Location = new System.Drawing.Point(162, 270);
             this.butNext.Name = "butNext";
             this.butNext.Size = new System.Drawing.Size(75, 20);
@@ -400,6 +402,7 @@ namespace Flex.PriroNex.Mobile
             // 
             // butBack
             // 
+            this.butBack.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butBack.Location = new System.Drawing.Point(3, 270);
             this.butBack.Name = "butBack";
             this.butBack.Size = new System.Drawing.Size(75, 20);
@@ -409,6 +412,7 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPay
             // 
+            this.butPay.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPay.Location = new System.Drawing.Point(162, 270);
             this.butPay.Name = "butPay";
             this.butPay.Size = new System.Drawing.Size(75, 20);

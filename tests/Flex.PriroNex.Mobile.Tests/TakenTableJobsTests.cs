@@ -210,5 +210,43 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal(new[] { "Comanda a fost trimisa" }, messages);
             Assert.Equal("3 x Ceai", services.GetOpenOrders(table)[1].OpenOrderItems.Single().Description);
         }
+
+        [Fact]
+        public void TheSelectorOffersOtherWaitersTablesOnlyWhenAskedAndOnlyTablesOfTheTypeAsked()
+        {
+            using (StandInServer server = new StandInServer())
+            {
+                TestEnvironment.Use(WorkingMode.OnLine);
+                ILoginService login = ServicesFactory.GetService<ILoginService>();
+                IConfigurationsService config = ServicesFactory.GetService<IConfigurationsService>();
+                List<string[]> offered = new List<string[]>();
+                Action<ClubTableSelector> look = f => offered.Add(Script.Get<Panel>(Script.Get<ClubTablesListView>(f, "clubTablesListView1"), "pnlTables")
+                    .Controls.Cast<ClubTableListViewItem>().Where(t => t.Visible).Select(t => t.ClubTable.Name).OrderBy(n => n).ToArray());
+                ClubTable picked = null;
+                new Script()
+                    .Then<ClubTableSelector>(f => { look(f); Script.Tap(f, "butCancel"); })
+                    .Then<ClubTableSelector>(f => { look(f); Script.PickTable(f, "2"); })
+                    .Then<ClubTableSelector>(f => { look(f); Script.Tap(f, "butCancel"); })
+                    .Run(() =>
+                    {
+                        // Maria's order takes table 2.
+                        login.Login("Maria", "5678", server.Url);
+                        OrderPerSeat seat = new OrderPerSeat(1);
+                        new TableOrder(config.GetSaloons()[0].AllFreeTables[1]).AddSeat(seat);
+                        seat.OrderItems.Add(new OrderItem((FoodMenuItem)config.GetMainMenu().Categories[0].Subitems[0]));
+                        ServicesFactory.GetService<IOrderService>().SendOrder(seat.TableOrder.Table, new[] { seat });
+                        login.Login("Ion", "1234", server.Url);
+
+                        Assert.Null(ClubTableSelector.SelectTable<ClubTable>());
+                        picked = ClubTableSelector.SelectTable<ClubTable>(true);
+                        Assert.Null(ClubTableSelector.SelectTable<FreeTable>(true));
+                    });
+
+                Assert.Equal(new[] { "1", "3" }, offered[0]);
+                Assert.Equal(new[] { "1", "2", "3" }, offered[1]);
+                Assert.Equal(new[] { "1", "3" }, offered[2]);
+                Assert.IsType<TakenTable>(picked);
+            }
+        }
     }
 }
