@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -30,11 +31,10 @@ namespace Flex.PriroNex.Mobile.Tests
             return script.Run(() => main.Invoke(null, null));
         }
 
-        private static void LogIn(LoginForm form, string user, string password, string url)
+        private static void LogIn(LoginForm form, string user, string password)
         {
             Script.Get<ComboBox>(form, "cboUserName").Text = user;
             Script.Get<TextBox>(form, "txtPassword").Text = password;
-            Script.Get<ComboBox>(form, "cboServerUrl").Text = url;
             Script.Tap(form, "butOK");
         }
 
@@ -84,18 +84,41 @@ namespace Flex.PriroNex.Mobile.Tests
         }
 
         [Fact]
-        public void OnlineAWrongPasswordIsRefusedThenTheTablesScreenShowsTheSaloonsTables()
+        public void OnlineTheLoginFindsTheServerRefusesAWrongPasswordAndTheTablesScreenShowsTheSaloonsTables()
         {
             _server = new StandInServer();
             TestEnvironment.Use(WorkingMode.OnLine);
-            string refused = null, shown = null;
+            string url = null, diagnostic = null, refused = null, shown = null;
             RunProgram(new Script()
-                .Then<LoginForm>(f => { LogIn(f, "Ion", "gresita", _server.Url); LogIn(f, "Ion", "1234", _server.Url); })
+                .Then<LoginForm>(f =>
+                {
+                    Script.Tap(f, "butEditServerAddress");
+                    url = Script.Get<ComboBox>(f, "cboServerUrl").Text;
+                    Entry(f, "Diagnostics").PerformClick();
+                    LogIn(f, "Ion", "gresita");
+                    LogIn(f, "Ion", "1234");
+                })
+                .Then<ServerAddressEditForm>(f =>
+                {
+                    Script.Get<IPAddressEditorControl>(f, "txtIPAddress").Value = IPAddress.Loopback;
+                    Script.Get<Int32Box>(f, "txtPortNumber").Value = new Uri(_server.Url).Port;
+                    Script.Tap(f, "butOK");
+                })
+                .Then<DiagnosticFrm>(f => { diagnostic = Script.Get<TextBox>(f, "txtDiagnostic").Text; f.Close(); })
                 .Then<MobileMessageBox>(f => refused = MessageText(f))
                 .Then<MainForm>(f => { shown = Shown(f); f.Close(); }));
+            string[] cached = null;
+            RunProgram(new Script().Then<LoginForm>(f =>
+            {
+                cached = new[] { Script.Get<ComboBox>(f, "cboUserName").Text, Script.Get<ComboBox>(f, "cboServerUrl").Text };
+                Script.Tap(f, "butCancel");
+            }));
 
+            Assert.Equal(_server.Url, url);
+            Assert.Contains("Serverul " + _server.Url + LocalConfigurations.NewLine + "  raspunde (", diagnostic);
             Assert.Equal("Numele sau parola introdusa nu este corect(a) !", refused);
             Assert.Equal("Salon 1: 1 2 3", shown);
+            Assert.Equal(new[] { "Ion", _server.Url.ToLower() }, cached);
         }
 
         [Fact]
@@ -123,7 +146,7 @@ namespace Flex.PriroNex.Mobile.Tests
             string before = null, after = null;
             List<string> messages = RunProgram(new Script()
                 .Then<WorkingModeSelectionForm>(f => Script.Get<RadioButton>(f, "rbtOffline").Checked = true)
-                .Then<LoginForm>(f => LogIn(f, "ana", "", ""))
+                .Then<LoginForm>(f => LogIn(f, "ana", ""))
                 .Then<MainForm>(f => { before = Shown(f); TapTable(f, "2"); after = Shown(f); f.Close(); })
                 .Then<OrderView>(f =>
                 {
