@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -101,6 +102,74 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal(new[] { "S-a tiparit o nota de plata" }, messages);
             Assert.Equal("Factura", notes[0].TransactionClosingMethod.Denumire);
             Assert.Null(TakenTableJobsTests.TakenTable(services, "1"));
+        }
+    
+        private static TakenTable OnlineTableWithOrder(StandInServer server)
+        {
+            TestEnvironment.Use(WorkingMode.OnLine);
+            ServicesFactory.GetService<ILoginService>().Login("Ion", "1234", server.Url);
+            OnlineJobsTests.Send(ServicesFactory.GetService<IConfigurationsService>().GetSaloons()[0].AllFreeTables[0], OnlineJobsTests.Ordered("Cafea", 2));
+            return TakenTableJobsTests.TakenTable(ServicesFactory.GetService<IConfigurationsService>(), "1");
+        }
+
+        [Fact]
+        public void NoBillWithoutAnOpenShift()
+        {
+            using (StandInServer server = new StandInServer(d => d.Replace("<ShiftOpen>true</ShiftOpen>", "<ShiftOpen>false</ShiftOpen>")))
+            {
+                TakenTable table = OnlineTableWithOrder(server);
+                List<string> messages = new Script()
+                    .Then<TakenTableExtraActions>(f => { Script.Tap(f, "butBillNote"); Script.Tap(f, "butClose"); })
+                    .Run(() => new TakenTableExtraActions(table).ShowDialog());
+
+                Assert.Equal(new[] { "Nu puteti face note de plata pentru ca seful de tura nu a deschis aceasta tura" }, messages);
+                Assert.NotNull(TakenTableJobsTests.TakenTable(ServicesFactory.GetService<IConfigurationsService>(), "1"));
+            }
+        }
+
+        [Fact]
+        public void AMembersDiscountIsSentOnlyWithTheSupervisorsPasswordWhenAsked()
+        {
+            using (StandInServer server = new StandInServer(d => d.Replace("<RequestSupervisorPasswordOnDiscount>false<", "<RequestSupervisorPasswordOnDiscount>true<")))
+            {
+                TakenTable table = OnlineTableWithOrder(server);
+                Action<TransactionClosingMethodSelector_SingleBillNoteUseCase> factura = f =>
+                    Script.Tap(Script.Get<Panel>(f, "pnlClosingMethods").Controls.Cast<Control>().First(b => b.Text == "Factura"));
+                Script bill = new Script()
+                    .Then<TakenTableExtraActions>(f => Script.Tap(f, "butBillNote"))
+                    .Then<BillNotesBuilderForm>(f =>
+                    {
+                        Script.Tap(f, "butNext");
+                        Script.Tap(Script.Get<TabControl>(f, "tabControl1").TabPages[0].Controls[0], "optClubMember");
+                        Script.Tap(f, "butPay");
+                    })
+                    .Then<CustomerSelectionByFidelityCardNumberForm>(f =>
+                    {
+                        Script.Get<TextBox>(Script.Get<NumberEditor>(f, "numberEditor1"), "txtNumber").Text = "100001";
+                        Script.Tap(f, "butOK");
+                    })
+                    .Then<BillNotesPaymentsSpecificationForm>(f =>
+                    {
+                        PayWith(PaymentOf(f, 0), "Numerar");
+                        Script.Tap(f, "butOK");
+                        Script.Tap(f, "butOK");
+                    })
+                    .Then(factura)
+                    .Then<RequestSupervisorPasswordDialog>(f => Script.Tap(f, "butCancel"))
+                    .Then(factura)
+                    .Then<RequestSupervisorPasswordDialog>(f =>
+                    {
+                        Script.Get<ComboBox>(f, "cboSupervisor").SelectedIndex = 0;
+                        Script.Get<TextBox>(f, "txtPassword").Text = "9999";
+                        Script.Tap(f, "butOK");
+                    });
+                DialogResult result = DialogResult.None;
+                bill.Run(() => result = new TakenTableExtraActions(table).ShowDialog());
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Null(TakenTableJobsTests.TakenTable(ServicesFactory.GetService<IConfigurationsService>(), "1"));
+                Assert.Equal(9m, ServicesFactory.GetService<IReportingService>().GetCurrentWaiterSales().Single().Cash);
+            }
         }
     }
 }

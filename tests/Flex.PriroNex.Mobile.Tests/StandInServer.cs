@@ -17,6 +17,13 @@ namespace Flex.PriroNex.Mobile.Tests
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "prironex-server-" + Guid.NewGuid().ToString("N"));
 
         public StandInServer()
+            : this(null)
+        {}
+
+        /// <summary>
+        /// editData, when given, changes the seed (e.g. a setting) before the server reads it.
+        /// </summary>
+        public StandInServer(Func<string, string> editData)
         {
             // The tests run from tests/<project>/bin/<Configuration>/net48; the server is built alike.
             DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
@@ -28,6 +35,8 @@ namespace Flex.PriroNex.Mobile.Tests
             Directory.CreateDirectory(Folder);
             string data = Path.Combine(Folder, "data.xml");
             File.Copy(Path.Combine(server, "data.xml"), data);
+            if (editData != null)
+                File.WriteAllText(data, editData(File.ReadAllText(data)));
 
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();

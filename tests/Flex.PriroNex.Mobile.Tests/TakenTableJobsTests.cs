@@ -28,7 +28,11 @@ namespace Flex.PriroNex.Mobile.Tests
             if (_steps.Count > 0 && _steps.Peek().Key.IsInstanceOfType(form))
             {
                 Action<Form> step = _steps.Dequeue().Value;
-                form.BeginInvoke((MethodInvoker)delegate { step(form); });
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    try { step(form); }
+                    catch (Exception ex) { Unexpected.Add(form.GetType().Name + ": " + ex.Message); form.Close(); }
+                });
                 return true;
             }
             if (form.GetType().FullName.Contains("MessageBox+"))
