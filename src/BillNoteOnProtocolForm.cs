@@ -93,7 +93,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPutOnProtocol
             // 
-            this.butPutOnProtocol.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPutOnProtocol.Location = new System.Drawing.Point(137, 268);
             this.butPutOnProtocol.Name = "butPutOnProtocol";
             this.butPutOnProtocol.Size = new System.Drawing.Size(100, 20);
@@ -103,7 +102,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 268);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(80, 20);

@@ -294,7 +294,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butNewBillNote
             // 
-            this.butNewBillNote.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butNewBillNote.Location = new System.Drawing.Point(3, 196);
             this.butNewBillNote.Name = "butNewBillNote";
             this.butNewBillNote.Size = new System.Drawing.Size(75, 20);
@@ -304,7 +303,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butAddToBillNote
             // 
-            this.butAddToBillNote.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butAddToBillNote.Location = new System.Drawing.Point(82, 196);
             this.butAddToBillNote.Name = "butAddToBillNote";
             this.butAddToBillNote.Size = new System.Drawing.Size(75, 20);
@@ -323,7 +321,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPayLater
             // 
-            this.butPayLater.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPayLater.Location = new System.Drawing.Point(3, 220);
             this.butPayLater.Name = "butPayLater";
             this.butPayLater.Size = new System.Drawing.Size(115, 20);
@@ -333,7 +330,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPayNow
             // 
-            this.butPayNow.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPayNow.Location = new System.Drawing.Point(122, 220);
             this.butPayNow.Name = "butPayNow";
             this.butPayNow.Size = new System.Drawing.Size(115, 20);
@@ -343,7 +339,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPayAllLater
             // 
-            this.butPayAllLater.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPayAllLater.Location = new System.Drawing.Point(3, 244);
             this.butPayAllLater.Name = "butPayAllLater";
             this.butPayAllLater.Size = new System.Drawing.Size(115, 20);
@@ -353,7 +348,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPayAllNow
             // 
-            this.butPayAllNow.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPayAllNow.Location = new System.Drawing.Point(122, 244);
             this.butPayAllNow.Name = "butPayAllNow";
             this.butPayAllNow.Size = new System.Drawing.Size(115, 20);
@@ -363,7 +357,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 270);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(75, 20);
@@ -373,7 +366,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butNext
             // 
-            this.butNext.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butNext.Location = new System.Drawing.Point(162, 270);
             this.butNext.Name = "butNext";
             this.butNext.Size = new System.Drawing.Size(75, 20);
@@ -402,7 +394,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butBack
             // 
-            this.butBack.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butBack.Location = new System.Drawing.Point(3, 270);
             this.butBack.Name = "butBack";
             this.butBack.Size = new System.Drawing.Size(75, 20);
@@ -412,7 +403,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPay
             // 
-            this.butPay.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPay.Location = new System.Drawing.Point(162, 270);
             this.butPay.Name = "butPay";
             this.butPay.Size = new System.Drawing.Size(75, 20);

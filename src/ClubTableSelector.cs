@@ -116,7 +116,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(157, 268);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(80, 20);

@@ -139,7 +139,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butOK
             // 
-            this.butOK.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butOK.Location = new System.Drawing.Point(157, 268);
             this.butOK.Name = "butOK";
             this.butOK.Size = new System.Drawing.Size(80, 20);
@@ -149,7 +148,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 268);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(80, 20);

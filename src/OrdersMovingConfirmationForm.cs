@@ -86,7 +86,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butMove
             // 
-            this.butMove.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butMove.Location = new System.Drawing.Point(157, 268);
             this.butMove.Name = "butMove";
             this.butMove.Size = new System.Drawing.Size(80, 20);
@@ -96,7 +95,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 268);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(80, 20);

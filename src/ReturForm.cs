@@ -135,7 +135,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butRetur
             // 
-            this.butRetur.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butRetur.Location = new System.Drawing.Point(157, 268);
             this.butRetur.Name = "butRetur";
             this.butRetur.Size = new System.Drawing.Size(80, 20);
@@ -145,7 +144,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butCancel
             // 
-            this.butCancel.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butCancel.Location = new System.Drawing.Point(3, 268);
             this.butCancel.Name = "butCancel";
             this.butCancel.Size = new System.Drawing.Size(80, 20);

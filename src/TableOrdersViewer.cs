@@ -145,7 +145,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butPrint
             // 
-            this.butPrint.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butPrint.Location = new System.Drawing.Point(3, 268);
             this.butPrint.Name = "butPrint";
             this.butPrint.Size = new System.Drawing.Size(100, 20);
@@ -155,7 +154,6 @@ namespace Flex.PriroNex.Mobile
             // 
             // butClose
             // 
-            this.butClose.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.butClose.Location = new System.Drawing.Point(157, 268);
             this.butClose.Name = "butClose";
             this.butClose.Size = new System.Drawing.Size(80, 20);
