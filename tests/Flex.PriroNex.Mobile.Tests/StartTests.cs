@@ -235,6 +235,24 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal("Salon 1: 1 2 3*", shown);
         }
 
+        [Fact]
+        public void AMembersProtocolOrderAndItsBillFromTheMenu()
+        {
+            LogInOnline("Ion", "1234");
+            MainForm main = new MainForm();
+            IFoodMenuItem cafea = ServicesFactory.GetService<IConfigurationsService>().GetMainMenu().Categories[0].Subitems[0];
+            string total = null;
+            new Script()
+                .Then<CustomerSelectionForm>(f => ProtocolJobsTests.Choose(f, "Popescu Ion"))
+                .Then<OrderView>(f => ProtocolJobsTests.Order(f, cafea))
+                .Then<CustomerSelectionForm>(f => ProtocolJobsTests.Choose(f, "Popescu Ion"))
+                .Then<BillNoteOnProtocolForm>(f => { total = Script.Get<Label>(f, "lblTotal").Text; Script.Tap(f, "butPutOnProtocol"); })
+                .Run(() => { Entry(main, "Comanda noua").PerformClick(); Entry(main, "Nota de plata").PerformClick(); });
+
+            Assert.Equal("Total: 4.50 RON", total);
+            Assert.Empty(ServicesFactory.GetService<ICustomerService>().GetCustomersWithOpenOrders());
+        }
+
         private static ClubTable Salon1Table(string name)
         {
             return ServicesFactory.GetService<IConfigurationsService>().GetSaloons()[0].AllTables.Single(t => t.Name == name);
