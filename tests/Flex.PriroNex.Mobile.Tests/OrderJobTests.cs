@@ -156,32 +156,24 @@ namespace Flex.PriroNex.Mobile.Tests
 
         internal static void Pick(Control picker, string name)
         {
-            Tap(All(picker).OfType<PaginatorItem>().Single(r => r.Visible && r.Text == name));
+            Script.Tap(All(picker).OfType<PaginatorItem>().Single(r => r.Visible && r.Text == name));
         }
 
         /// <summary>Taps a link of the picker's navigation bar (the path from the main menu).</summary>
         internal static void FollowPath(Control picker, string name)
         {
-            Tap(All(picker).OfType<LinkLabel>().Single(l => l.Text == name));
-        }
-
-        internal static void Tap(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+            Script.Tap(All(picker).OfType<LinkLabel>().Single(l => l.Text == name));
         }
     }
 
     /// <summary>
     /// Runs a script on OrderView once it is on screen (from its own message loop, so the dialogs
     /// the script opens are answered) and answers those dialogs in the order the script expects them.
-    /// MessageBoxes not expected are answered with OK.
     /// </summary>
     public class OrderScreen
     {
         private readonly Action<OrderScreen> _script;
-        private readonly Queue<KeyValuePair<Type, Action<Form>>> _expected = new Queue<KeyValuePair<Type, Action<Form>>>();
-        private Exception _failure;
-        public DialogAnswerer Answers;
+        private readonly Script _dialogs = new Script();
         public OrderView View;
 
         public OrderScreen(Action<OrderScreen> script)
@@ -189,56 +181,22 @@ namespace Flex.PriroNex.Mobile.Tests
             _script = script;
         }
 
+        public DialogAnswerer Answers
+        {
+            get { return _dialogs.Answers; }
+        }
+
         public DialogResult NewOrder(ClubTable table)
         {
-            DialogResult result;
-            using (Answers = new DialogAnswerer(Answer))
-                result = OrderView.NewOrder(table);
-            if (_failure != null)
-                throw new Exception("The order job failed", _failure);
+            DialogResult result = DialogResult.None;
+            _dialogs.Then<OrderView>(f => { View = f; _script(this); });
+            _dialogs.Run(() => result = OrderView.NewOrder(table));
             return result;
         }
 
         public void Expect<T>(Action<T> answer) where T : Form
         {
-            _expected.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => answer((T)f)));
-        }
-
-        private bool Answer(Form form)
-        {
-            if (form is OrderView)
-            {
-                View = (OrderView)form;
-                form.BeginInvoke((MethodInvoker)delegate { Run(delegate { _script(this); }); });
-                return true;
-            }
-            if (_expected.Count > 0 && _expected.Peek().Key.IsInstanceOfType(form))
-            {
-                Action<Form> answer = _expected.Dequeue().Value;
-                Run(delegate { answer(form); });
-                return true;
-            }
-            if (form.GetType().FullName.Contains("MessageBox+"))
-                return false;
-            Run(delegate { throw new InvalidOperationException("Unexpected " + form.GetType().Name + ": " + form.Text); });
-            return true;
-        }
-
-        /// <summary>On a failure the job stops: every dialog and the order screen are closed.</summary>
-        private void Run(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception ex)
-            {
-                if (_failure == null)
-                    _failure = ex;
-                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                    if (form.Modal)
-                        form.DialogResult = DialogResult.Abort;
-            }
+            _dialogs.Then(answer);
         }
 
         public T Find<T>(string name) where T : Control

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Flex.PriroNex.Mobile.PriroNexServices;
@@ -173,6 +174,93 @@ namespace Flex.PriroNex.Mobile.Tests
         {
             _timer.Stop();
             _timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The user's part in a job: each step answers the next dialog of its type (after the
+    /// dialog's loop has started); MessageBoxes are answered OK; any other dialog is cancelled
+    /// and noted.
+    /// </summary>
+    internal sealed class Script
+    {
+        private readonly Queue<KeyValuePair<Type, Action<Form>>> _steps = new Queue<KeyValuePair<Type, Action<Form>>>();
+        public readonly List<string> Unexpected = new List<string>();
+        public DialogAnswerer Answers;
+
+        public Script Then<T>(Action<T> step) where T : Form
+        {
+            _steps.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), delegate(Form f) { step((T)f); }));
+            return this;
+        }
+
+        public bool Answer(Form form)
+        {
+            if (_steps.Count > 0 && _steps.Peek().Key.IsInstanceOfType(form))
+            {
+                Action<Form> step = _steps.Dequeue().Value;
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    try { step(form); }
+                    catch (Exception ex) { Unexpected.Add(form.GetType().Name + ": " + ex.Message); form.Close(); }
+                });
+                return true;
+            }
+            if (form.GetType().FullName.Contains("MessageBox+"))
+                return false;
+            Unexpected.Add(form.GetType().Name);
+            form.BeginInvoke((MethodInvoker)form.Close);
+            return true;
+        }
+
+        /// <summary>
+        /// Runs the job with this script answering its dialogs; returns the MessageBoxes' texts.
+        /// </summary>
+        public List<string> Run(Action job)
+        {
+            using (DialogAnswerer answers = Answers = new DialogAnswerer(Answer))
+            using (Timer watchdog = new Timer())
+            {
+                // A dialog the script leaves open would hang the run: all are closed after a while.
+                watchdog.Interval = 20000;
+                watchdog.Tick += delegate { Unexpected.Add("timeout"); foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close(); };
+                watchdog.Start();
+                job();
+                Assert.Empty(Unexpected);
+                Assert.Empty(_steps);
+                return answers.Messages;
+            }
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>
+        /// A tap on the named control of the form, as the user's tap raises it.
+        /// </summary>
+        public static void Tap(object owner, string control)
+        {
+            Tap(Get<Control>(owner, control));
+        }
+
+        public static void Tap(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        public static void Select(ListView list, Func<ListViewItem, bool> row)
+        {
+            list.SelectedItems.Clear();
+            list.Items.Cast<ListViewItem>().First(row).Selected = true;
+        }
+
+        public static void PickTable(ClubTableSelector selector, string name)
+        {
+            ClubTablesListView view = Get<ClubTablesListView>(selector, "clubTablesListView1");
+            Control[] tiles = Get<Panel>(view, "pnlTables").Controls.Cast<Control>().ToArray();
+            Tap(tiles.First(t => t.Visible && ((ClubTableListViewItem)t).ClubTable.Name == name));
         }
     }
 }
