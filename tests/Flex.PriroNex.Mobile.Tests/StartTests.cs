@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -89,6 +90,7 @@ namespace Flex.PriroNex.Mobile.Tests
             _server = new StandInServer();
             TestEnvironment.Use(WorkingMode.OnLine);
             string url = null, diagnostic = null, refused = null, shown = null;
+            bool logged = false;
             RunProgram(new Script()
                 .Then<LoginForm>(f =>
                 {
@@ -105,7 +107,7 @@ namespace Flex.PriroNex.Mobile.Tests
                     Script.Tap(f, "butOK");
                 })
                 .Then<DiagnosticFrm>(f => { diagnostic = Script.Get<TextBox>(f, "txtDiagnostic").Text; f.Close(); })
-                .Then<MobileMessageBox>(f => refused = MessageText(f))
+                .Then<MobileMessageBox>(f => { refused = MessageText(f); logged = File.Exists(LocalConfigurations.ExceptionsLogFileName); })
                 .Then<MainForm>(f => { shown = Shown(f); f.Close(); }));
             string[] cached = null;
             RunProgram(new Script().Then<LoginForm>(f =>
@@ -117,6 +119,9 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Equal(_server.Url, url);
             Assert.Contains("Serverul " + _server.Url + LocalConfigurations.NewLine + "  raspunde (", diagnostic);
             Assert.Equal("Numele sau parola introdusa nu este corect(a) !", refused);
+            // The refusal could not be reported before login; the tables screen sends it.
+            Assert.True(logged);
+            Assert.False(File.Exists(LocalConfigurations.ExceptionsLogFileName));
             Assert.Equal("Salon 1: 1 2 3", shown);
             Assert.Equal(new[] { "Ion", _server.Url.ToLower() }, cached);
         }
