@@ -67,12 +67,6 @@ namespace Flex.PriroNex.Mobile
             set { _eraseButton.Visible = value; }
         }
 
-        public override string Text
-        {
-            get { return _textBox.Text; }
-            set { _textBox.Text = value; }
-        }
-
         private void SetValue(T? value)
         {
             if (Equals(_value, value))

@@ -110,8 +110,7 @@ namespace Flex.PriroNex.Mobile
 
         private void txtQuantity_ValueChanged(object sender, EventArgs e)
         {
-            // Only a positive quantity can be confirmed.
-            butOK.Enabled = txtQuantity.Value.HasValue && txtQuantity.Value.Value > 0;
+            butOK.Enabled = txtQuantity.Value.HasValue;
         }
 
         private void butOK_Click(object sender, EventArgs e)

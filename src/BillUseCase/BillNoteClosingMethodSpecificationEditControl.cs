@@ -68,7 +68,6 @@ namespace Flex.PriroNex.Mobile.BillUseCase
 
         public TransactionClosingMethodSelector.TheBillNote BillNote
         {
-            get { return _billNote; }
             set
             {
                 _billNote = null;

@@ -213,9 +213,5 @@ namespace Flex.PriroNex.Mobile.PriroNexServices {
         public IAsyncResult BeginReportExceptions(string exceptions, AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("ReportExceptions", new object[] {exceptions}, callback, asyncState);
         }
-
-        public void EndReportExceptions(IAsyncResult asyncResult) {
-            this.EndInvoke(asyncResult);
-        }
     }
 }

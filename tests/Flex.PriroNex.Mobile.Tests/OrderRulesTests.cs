@@ -34,26 +34,27 @@ namespace Flex.PriroNex.Mobile.Tests
         public void NumericBoxesHoldANumberOnlyWhileTheirTextIsOne()
         {
             Int32Box box = new Int32Box();
+            TextBox typed = OrderJobTests.OnlyControl<TextBox>(box, null);
             int changes = 0;
             box.ValueChanged += delegate { changes++; };
 
-            box.Text = "12";
+            typed.Text = "12";
             Assert.Equal(12, box.Value);
-            box.Text = " 12 ";
+            typed.Text = " 12 ";
             Assert.Equal(1, changes);
-            box.Text = "12a";
+            typed.Text = "12a";
             Assert.Null(box.Value);
-            box.Text = "99999999999";
+            typed.Text = "99999999999";
             Assert.Null(box.Value);
-            box.Text = "7";
-            box.Text = "";
+            typed.Text = "7";
+            typed.Text = "";
             Assert.Null(box.Value);
             Assert.Equal(4, changes);
 
             box.Value = 80;
-            Assert.Equal("80", box.Text);
+            Assert.Equal("80", typed.Text);
             box.Value = null;
-            Assert.Equal("", box.Text);
+            Assert.Equal("", typed.Text);
             Assert.Equal(6, changes);
         }
 
