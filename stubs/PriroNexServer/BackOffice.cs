@@ -151,29 +151,34 @@ namespace PriroNexServer
         }
 
         /// <summary>
-        /// Each item is priced from the price list and taken from the stock; an item the stock
-        /// cannot cover is left out and answered as undeliverable.
+        /// Each item is priced from the price list and taken from the stock. An item the stock
+        /// cannot cover is answered as undeliverable, and then nothing of the order is placed.
         /// </summary>
         private UndeliverableProduct[] Place(OrderBean order, string customerNumber)
         {
             Table(order.TableID);
             List<UndeliverableProduct> undeliverable = new List<UndeliverableProduct>();
             List<OpenOrderItemBean> items = new List<OpenOrderItemBean>();
+            Dictionary<int, decimal> stockLeft = new Dictionary<int, decimal>(_stock);
             foreach (OrderItemBean item in order.Items)
             {
                 PriceListItemBean product = Product(item.PriceListItemID);
                 decimal stock;
-                if (_stock.TryGetValue(product.Id, out stock))
+                if (stockLeft.TryGetValue(product.Id, out stock))
                 {
                     if (stock < item.NumberOfPriceListItems)
                     {
                         undeliverable.Add(new UndeliverableProduct { ErrorMessage = "Produsul " + product.Description + " nu mai este in stoc (" + stock + ")" });
                         continue;
                     }
-                    _stock[product.Id] = stock - item.NumberOfPriceListItems;
+                    stockLeft[product.Id] = stock - item.NumberOfPriceListItems;
                 }
                 items.Add(Priced(item, ++_lastItemID));
             }
+            if (undeliverable.Count > 0)
+                return undeliverable.ToArray();
+            foreach (KeyValuePair<int, decimal> left in stockLeft)
+                _stock[left.Key] = left.Value;
             if (items.Count > 0)
                 _openOrders.Add(new OpenOrder
                 {

@@ -144,13 +144,17 @@ namespace Flex.PriroNex.Mobile.Tests
         }
 
         [Fact]
-        public void AnItemBeyondItsStockIsNotDelivered()
+        public void AnOrderWithAnItemBeyondItsStockIsRefusedWhole()
         {
             LogIn();
             ClubTable table = Salon1().AllFreeTables[0];
             FailedProduct failed = Send(table, Ordered("Papanasi", 3), Ordered("Cafea", 1)).Single();
             Assert.Equal("Produsul Papanasi nu mai este in stoc (2)", failed.ErrorMessage);
-            Assert.Equal(new[] { "1 x Cafea" }, OpenItems(table).Select(i => i.Description));
+            Assert.Empty(Salon1().AllTables.OfType<TakenTable>());
+
+            Assert.Empty(Send(table, Ordered("Cafea", 1)));
+            TakenTable taken = Salon1().AllTables.OfType<TakenTable>().Single();
+            Assert.Equal(new[] { "1 x Cafea" }, Service<IOrderService>().GetOpenOrders(taken).Single().OpenOrderItems.Select(i => i.Description));
         }
     }
 }

@@ -113,8 +113,7 @@ namespace Flex.PriroNex.Mobile.Tests
                 Assert.Equal(DialogResult.Cancel, screen.NewOrder(table));
                 Assert.EndsWith("\r\n\r\n1. Produsul Papanasi nu mai este in stoc (2):\r\n", refusal);
 
-                TakenTable taken = config.GetSaloons()[0].AllTables.OfType<TakenTable>().Single();
-                Assert.Equal(new[] { "1 x Cafea" }, ServicesFactory.GetService<IOrderService>().GetOpenOrders(taken).Single().OpenOrderItems.Select(i => i.Description));
+                Assert.Empty(config.GetSaloons()[0].AllTables.OfType<TakenTable>());
             }
         }
 
