@@ -130,7 +130,7 @@ namespace Flex.PriroNex.Mobile
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.SystemColors.Info;
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular);
+            this.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Regular);
             this.Name = "ProductSelectorNavigationBar";
             this.Size = new System.Drawing.Size(227, 63);
             this.ResumeLayout(false);

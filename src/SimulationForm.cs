@@ -17,8 +17,7 @@ namespace Flex.PriroNex.Mobile
         public SimulationForm()
         {
             InitializeComponent();
-            // The grid is bound to the list through this source, so each Add shows up as a new row
-            // without a manual refresh.
+            // The grid is bound to the list through this source.
             bindingSource1.DataSource = _selectedMenuItems;
 
             txtNumberOfSimulations.Value = 8;
@@ -44,7 +43,11 @@ namespace Flex.PriroNex.Mobile
             // stay unchanged.
             if (menuItemsSelectionResult == null)
                 return;
+            // Mono's DataGrid throws when a list it shows grows (it moves to the new row before it
+            // has made it): the grid lets go of the list while it changes and shows it again after.
+            gridSelectedProducts.DataSource = null;
             _selectedMenuItems.Add(menuItemsSelectionResult.MenuItem);
+            gridSelectedProducts.DataSource = bindingSource1;
             _lastSelectedFoodMenuItem = menuItemsSelectionResult.MenuItem;
         }
 

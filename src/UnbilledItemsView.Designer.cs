@@ -68,7 +68,7 @@ namespace Flex.PriroNex.Mobile
             //
             // gridColumnValue
             //
-            this.gridColumnValue.Format = "";
+            this.gridColumnValue.Format = LocalConfigurations.MONEY_FORMAT;
             this.gridColumnValue.FormatInfo = null;
             this.gridColumnValue.HeaderText = "Valoare";
             this.gridColumnValue.MappingName = "Value";

@@ -117,6 +117,26 @@ namespace Flex.PriroNex.Mobile.Tests
             }
         }
 
+        [Fact]
+        public void EachProductChosenForTheSimulationShowsAsARow()
+        {
+            TestEnvironment.UseOffline();
+            string[] rows = null;
+            new Script()
+                .Then<SimulationForm>(f =>
+                {
+                    Script.Tap(f, "butAddProduct");
+                    Script.Tap(f, "butAddProduct");
+                    DataGrid grid = Script.Get<DataGrid>(f, "gridSelectedProducts");
+                    rows = Enumerable.Range(0, grid.VisibleRowCount).Select(i => (string)grid[i, 0]).ToArray();
+                    f.Close();
+                })
+                .Then<MenuItemSelector>(p => { Pick(p, "Bauturi"); Pick(p, "Cafea"); })
+                .Then<MenuItemSelector>(p => Pick(p, "Ceai"))
+                .Run(() => new SimulationForm().ShowDialog());
+            Assert.Equal(new[] { "Cafea", "Ceai" }, rows);
+        }
+
         /// <summary>
         /// SampleMenu with twenty more drinks, "Suc 1" to "Suc 20", so that drinks take two pages.
         /// </summary>
