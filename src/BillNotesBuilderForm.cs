@@ -313,7 +313,6 @@ namespace Flex.PriroNex.Mobile
             // cboBillNotes
             // 
             this.cboBillNotes.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cboBillNotes.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.cboBillNotes.Location = new System.Drawing.Point(161, 196);
             this.cboBillNotes.Name = "cboBillNotes";
             this.cboBillNotes.Size = new System.Drawing.Size(76, 20);

@@ -9,9 +9,15 @@ namespace Flex.PriroNex.Mobile
     /// </summary>
     public class FormBase : Form
     {
+        /// <summary>
+        /// One font for all forms, never finalized: a form that is let go without being disposed
+        /// lays out its text boxes when Mono finalizes it, and a font of its own might already be gone.
+        /// </summary>
+        private static readonly Font TahomaFont = new Font("Tahoma", 8F);
+
         public FormBase()
         {
-            Font = new Font("Tahoma", 8F);
+            Font = TahomaFont;
         }
     }
 }

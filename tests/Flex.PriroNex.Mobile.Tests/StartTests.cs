@@ -258,6 +258,57 @@ namespace Flex.PriroNex.Mobile.Tests
             Assert.Empty(ServicesFactory.GetService<ICustomerService>().GetCustomersWithOpenOrders());
         }
 
+        [Fact]
+        public void FormsLetGoAfterAMessageBoxOverThemAreFinalizedQuietly()
+        {
+            // The order in which a form and its font are finalized varies: enough forms meet both.
+            for (int i = 0; i < 20; i++)
+                AnswerAMessageOverAFormWithTextBoxes();
+            for (int i = 0; i < 5; i++)
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+            Assert.Empty(FormWithTextBoxes.Finalizing);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void AnswerAMessageOverAFormWithTextBoxes()
+        {
+            // Mono makes the active form a message box's owner; it is named here, as no form is
+            // active without a window manager.
+            new Script()
+                .Then<FormWithTextBoxes>(f => { MessageBox.Show(f, "Parola noua si confirmarea ei nu coincid"); f.Close(); })
+                .Run(() => new FormWithTextBoxes().ShowDialog());
+        }
+
+        /// <summary>
+        /// Keeps what its finalizer threw (the test host lets such exceptions pass unseen).
+        /// </summary>
+        private class FormWithTextBoxes : FormBase
+        {
+            public static readonly List<string> Finalizing = new List<string>();
+
+            public FormWithTextBoxes()
+            {
+                for (int i = 0; i < 3; i++)
+                    Controls.Add(new TextBoxWithInputActivation { Top = 30 * i });
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                try
+                {
+                    base.Dispose(disposing);
+                }
+                catch (Exception ex)
+                {
+                    lock (Finalizing)
+                        Finalizing.Add(ex.Message);
+                }
+            }
+        }
+
         private static ClubTable Salon1Table(string name)
         {
             return ServicesFactory.GetService<IConfigurationsService>().GetSaloons()[0].AllTables.Single(t => t.Name == name);
