@@ -361,7 +361,7 @@ namespace PriroNexServer
         }
 
         /// <summary>
-        /// The items leave their orders and their value goes on the member's house account.
+        /// The items leave their orders and their value, less the discount the receipt applies, goes on the member's house account.
         /// </summary>
         public void PutOnProtocol(ReceiptBean receipt)
         {
@@ -369,7 +369,7 @@ namespace PriroNexServer
             OpenOrderItemBean[] items = Items(receipt.PayedOpenOrderItemIDs);
             decimal account;
             _houseAccounts.TryGetValue(member.Card.CardNumber, out account);
-            _houseAccounts[member.Card.CardNumber] = account + items.Sum(item => item.SellingValue);
+            _houseAccounts[member.Card.CardNumber] = account + Due(receipt);
             Remove(items);
             Log("Pe protocol " + member.Card.Name + ": " + Describe(items) + "; cont " + _houseAccounts[member.Card.CardNumber]);
         }
