@@ -96,10 +96,12 @@ namespace Flex.PriroNex.Mobile
             try
             {
 
-                CustomerSelectionByFidelityCardNumberForm newForm = new CustomerSelectionByFidelityCardNumberForm();
-                if (DialogResult.OK == newForm.ShowDialog())
+                using (CustomerSelectionByFidelityCardNumberForm newForm = new CustomerSelectionByFidelityCardNumberForm())
                 {
-                    _billNote.Customer = newForm.ClubMember;
+                    if (DialogResult.OK == newForm.ShowDialog())
+                    {
+                        _billNote.Customer = newForm.ClubMember;
+                    }
                 }
                 // Runs even when the dialog is cancelled, because the click has already checked
                 // this button and the refresh reverts it to the actual customer.

@@ -348,14 +348,14 @@ namespace Flex.PriroNex.Mobile {
                 }
                 // Outside the mixed case, the label goes back to its prompt text.
                 if (rbtMixedPayment != null) rbtMixedPayment.Text = "Plata mixta ...";
-                if (_billNote.Payments.Length == 0) {
+                // A payment without a type checks no option, as no payment does.
+                if (_billNote.Payments.Length == 0 || _billNote.Payments[0].PaymentType == null) {
                     foreach (RadioButton radioButton in pnlPaymentsContainer.Controls) {
                         radioButton.Checked = false;
                     }
                     return;
                 }
                 PaymentType selectedType = _billNote.Payments[0].PaymentType;
-                if (selectedType == null) MessageBox.Show("pt is null");
                 foreach (RadioButton radioButton in pnlPaymentsContainer.Controls) {
                     // Only the mixed option has no Tag here, and it stays unchecked for a single
                     // payment.

@@ -58,7 +58,8 @@ namespace Flex.PriroNex.Mobile {
                     // With approval required, bills are sent only from this callback.
                     ServicesFactory.GetService<IBillingService>().SendBills(_billNotes);
                 });
-                if (new RequestSupervisorPasswordDialog(onOk).ShowDialog() != DialogResult.OK) return;
+                using (RequestSupervisorPasswordDialog dialog = new RequestSupervisorPasswordDialog(onOk))
+                    if (dialog.ShowDialog() != DialogResult.OK) return;
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             } else {
@@ -74,7 +75,8 @@ namespace Flex.PriroNex.Mobile {
                     if (payment.PaymentType.RequireConfirmation) {
                         // Only the first payment whose type requires confirmation gets a dialog,
                         // and its result decides for all bills.
-                        return new PaymentCofirmationDialog(payment.PaymentType).ShowDialog();
+                        using (PaymentCofirmationDialog dialog = new PaymentCofirmationDialog(payment.PaymentType))
+                            return dialog.ShowDialog();
                     }
                 }
             }

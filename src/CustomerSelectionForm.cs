@@ -94,15 +94,17 @@ namespace Flex.PriroNex.Mobile
 
 		private static ClubMember SelectCustomer(ClubMember[] customers)
 		{
-			CustomerSelectionForm customerSelectionForm = new CustomerSelectionForm(customers);
-			if (DialogResult.OK != customerSelectionForm.ShowDialog())
+			using (CustomerSelectionForm customerSelectionForm = new CustomerSelectionForm(customers))
 			{
-				return null;
-			}
+				if (DialogResult.OK != customerSelectionForm.ShowDialog())
+				{
+					return null;
+				}
 
-			// OK is set only while a row is selected, so index 0 exists. The Tag holds the
-			// ClubMember set in the constructor.
-			return customerSelectionForm.listView1.Items[customerSelectionForm.listView1.SelectedIndices[0]].Tag as ClubMember;
+				// OK is set only while a row is selected, so index 0 exists. The Tag holds the
+				// ClubMember set in the constructor.
+				return customerSelectionForm.listView1.Items[customerSelectionForm.listView1.SelectedIndices[0]].Tag as ClubMember;
+			}
 		}
 
 		#region Cosmetics

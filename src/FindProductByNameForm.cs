@@ -218,12 +218,13 @@ namespace Flex.PriroNex.Mobile
 
 		public static IFoodMenuItem FindProduct(IFoodMenuItem startingMenuItem)
 		{
-			FindProductByNameForm findProductForm = new FindProductByNameForm(startingMenuItem);
+			using (FindProductByNameForm findProductForm = new FindProductByNameForm(startingMenuItem))
+			{
+				if (DialogResult.OK != findProductForm.ShowDialog())
+					return null;
 
-			if (DialogResult.OK != findProductForm.ShowDialog())
-				return null;
-
-			return findProductForm.SelectedProduct;
+				return findProductForm.SelectedProduct;
+			}
 		}
 
 		private void butCancel_Click(object sender, EventArgs e)

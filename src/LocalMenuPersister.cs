@@ -315,7 +315,6 @@ namespace Flex.PriroNex.Mobile
             XmlNode node = CreateNode(CUSTOMERS_NODE, xmlDoc);
 
             XmlNode customerNode;
-            // All customers are written, but Read returns at most the first ten in file order.
             foreach(var customer in customers)
             {
                 customerNode = CreateNode(CUSTOMER_NODE, xmlDoc);
@@ -547,9 +546,6 @@ namespace Flex.PriroNex.Mobile
         {
             List<ClubMemberBean> res = new List<ClubMemberBean>();
 
-            // Stops after ten customers. With 25 stored members, only the first 10 in document
-            // order are returned; with fewer than ten, all are returned.
-            int counter = 0;
             ClubMemberBean customer;
             foreach(XmlNode node in priroNexNode.SelectNodes(CUSTOMERS_NODE + "/" + CUSTOMER_NODE))
             {
@@ -574,11 +570,6 @@ namespace Flex.PriroNex.Mobile
                 customer.AllowedPaymentTypes = paymentTypes.ToArray();
 
                 res.Add(customer);
-                counter++;
-                // The check follows the Add, so the tenth customer is included before the loop
-                // ends.
-                if (counter == 10)
-                    break;
             }
 
             return res.ToArray();

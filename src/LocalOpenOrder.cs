@@ -68,6 +68,11 @@ namespace Flex.PriroNex.Mobile
             if (foundItem == null)
                 throw new ApplicationException("Nu gasesc un element cu ID-ul " + itemID.ToString());
             this._openOrderItems.Remove(foundItem);
+            // The item leaves its seat group too, and a seat left empty is dropped.
+            SeatOrder seatOrder = this._seatOrders[foundItem.SeatNumber];
+            seatOrder.Items.Remove(foundItem);
+            if (seatOrder.Items.Count == 0)
+                this._seatOrders.Remove(foundItem.SeatNumber);
         }
 
         public SeatOrder[] SeatOrders

@@ -69,10 +69,12 @@ namespace Flex.PriroNex.Mobile
 		private void butOK_Click( object sender, EventArgs e )
 		{
 			INetworkConnectionManager connectionManager = ServicesFactory.GetService<INetworkConnectionManager>();
-			// While offline, login waits for the Connected event instead of running now.
+			// While offline, login waits for the Connected event instead of running now; a second
+			// OK while waiting still subscribes only once.
 			if (false == connectionManager.IsConnected)
 			{
 				connectionManager.ShowWait();
+				connectionManager.Connected -= new ConnectedEventHandler(NetworkConnectionManager_Connected);
 				connectionManager.Connected += new ConnectedEventHandler(NetworkConnectionManager_Connected);
 			}
 			else
@@ -138,6 +140,8 @@ namespace Flex.PriroNex.Mobile
 
 		private void butCancel_Click( object sender, EventArgs e )
 		{
+			// A login still waiting for the connection is given up with the form.
+			ServicesFactory.GetService<INetworkConnectionManager>().Connected -= new ConnectedEventHandler(NetworkConnectionManager_Connected);
 			DialogResult = DialogResult.Cancel;
 			Close();
 		}

@@ -28,9 +28,11 @@ namespace Flex.PriroNex.Mobile
         /// </summary>
         public static void ShowMessage(string message)
         {
-            MobileMessageBox mb = new MobileMessageBox();
-            mb.txtMessage.Text = message;
-            mb.ShowDialog();
+            using (MobileMessageBox mb = new MobileMessageBox())
+            {
+                mb.txtMessage.Text = message;
+                mb.ShowDialog();
+            }
         }
 
         public static void ShowException(Exception ex)

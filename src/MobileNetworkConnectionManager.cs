@@ -23,9 +23,15 @@ namespace Flex.PriroNex.Mobile
 
         public event ConnectedEventHandler Connected;
 
+        /// <summary>
+        /// Stops listening for network changes and lets go of the wait form; Start makes both
+        /// again.
+        /// </summary>
         public void End()
         {
             HideWait();
+            _networkState.Changed -= new ChangeEventHandler(netwokState_Changed);
+            _waitForm.Dispose();
         }
 
         private void netwokState_Changed(object sender, ChangeEventArgs args)

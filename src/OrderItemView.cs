@@ -38,11 +38,12 @@ namespace Flex.PriroNex.Mobile
         protected override void OnPaint(PaintEventArgs pe)
         {
             // The black frame is drawn after the base paint so that it lies on top of the button
-            // face.
+            // face. A rectangle's outline takes one pixel more than its size, so the frame is one
+            // smaller to keep its right and bottom edges inside.
             base.OnPaint(pe);
             using (Pen pen = new Pen(Color.Black))
             {
-                pe.Graphics.DrawRectangle(pen, this.ClientRectangle);
+                pe.Graphics.DrawRectangle(pen, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
             }
         }
 

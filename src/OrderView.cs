@@ -343,7 +343,8 @@ namespace Flex.PriroNex.Mobile
             foreach (LocalOpenOrderItem item in localOpenOrder.OpenOrderItems)
                 summaryData.Add(new SummaryData.ProductSold(item.Product, item.NumberOfOrderedProducts, item.Value));
 
-            new SummaryView(new SummaryData(summaryData.ToArray())).ShowDialog();
+            using (SummaryView summaryView = new SummaryView(new SummaryData(summaryData.ToArray())))
+                summaryView.ShowDialog();
         }
 
 		private void butCancel_Click(object sender, EventArgs e)

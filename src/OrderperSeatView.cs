@@ -233,13 +233,14 @@ namespace Flex.PriroNex.Mobile
         {
             ChangeOptionalComponentsAction action = sender as ChangeOptionalComponentsAction;
 
-            ProductOptionalComponentsSelector selector = new ProductOptionalComponentsSelector(action.OrderItem);
+            using (ProductOptionalComponentsSelector selector = new ProductOptionalComponentsSelector(action.OrderItem))
+            {
+                // Only OK applies the selection. Any other result leaves the dish unchanged.
+                if (DialogResult.OK != selector.ShowDialog())
+                    return;
 
-            // Only OK applies the selection. Any other result leaves the dish unchanged.
-            if (DialogResult.OK != selector.ShowDialog())
-                return;
-
-            action.OrderItem.RequestedOptionalComponents = selector.RequestedOptionalComponents;
+                action.OrderItem.RequestedOptionalComponents = selector.RequestedOptionalComponents;
+            }
         }
 
         private MenuItem CreateChangeOrderItemOptionsAction(OrderItem orderItem)
@@ -255,13 +256,14 @@ namespace Flex.PriroNex.Mobile
         {
             ChangeOrderItemOptionsAction action = sender as ChangeOrderItemOptionsAction;
 
-            ProductOptionsSelector selector = new ProductOptionsSelector(action.OrderItem);
+            using (ProductOptionsSelector selector = new ProductOptionsSelector(action.OrderItem))
+            {
+                // Only OK applies the selection. Any other result leaves the dish unchanged.
+                if (DialogResult.OK != selector.ShowDialog())
+                    return;
 
-            // Only OK applies the selection. Any other result leaves the dish unchanged.
-            if (DialogResult.OK != selector.ShowDialog())
-                return;
-
-            action.OrderItem.SelectedOptions = selector.SelectedOptions;
+                action.OrderItem.SelectedOptions = selector.SelectedOptions;
+            }
         }
 
         private SafeMenuItem CreateAddOrderItemFromExistingAction(FoodMenuItem foodMenuItem)
@@ -428,12 +430,13 @@ namespace Flex.PriroNex.Mobile
             // here.
             if (orderItem.MenuItem.Product.OptionalComponents.Length > 0)
             {
-                ProductOptionalComponentsSelector selector = new ProductOptionalComponentsSelector(orderItem);
+                using (ProductOptionalComponentsSelector selector = new ProductOptionalComponentsSelector(orderItem))
+                {
+                    if (DialogResult.OK != selector.ShowDialog())
+                        return;
 
-                if (DialogResult.OK != selector.ShowDialog())
-                    return;
-
-                orderItem.RequestedOptionalComponents = selector.RequestedOptionalComponents;
+                    orderItem.RequestedOptionalComponents = selector.RequestedOptionalComponents;
+                }
             }
 
             _orderPerSeat.OrderItems.Add(orderItem);

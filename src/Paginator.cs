@@ -61,7 +61,7 @@ namespace Flex.PriroNex.Mobile
 				newItem.Size = new Size(ClientRectangle.Width, ITEM_HEIGHT);
 				newItem.Click += _itemClickEventHandler;
 				Controls.Add(newItem);
-				itemYPos += newItem.Height;
+				itemYPos += newItem.Height + SPACE_BETWEEN_ITEMS;
 			}
 		}
 

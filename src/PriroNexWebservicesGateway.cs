@@ -72,7 +72,8 @@ namespace Flex.PriroNex.Mobile
 
         /// <summary>
         /// Returns an empty array when running on a PC or when the native call throws. The server
-        /// then receives no device identity, and no error is raised here.
+        /// then receives no device identity, and no error is raised here; the failure goes to the
+        /// local log, which is sent later.
         /// </summary>
         private static byte[] GetDeviceID(string AppString)
         {
@@ -96,9 +97,9 @@ namespace Flex.PriroNex.Mobile
             }
             catch (Exception exc)
             {
-                // This goes to the web server first, which also calls GetDeviceID. If that native
-                // call keeps throwing, each attempt recurses again, with no depth limit.
-                LogException(exc, true);
+                // Only to the file: reporting it to the web server would build a proxy, which calls
+                // GetDeviceID again.
+                new FileExceptionsLogger(_userName).ReportToLogFile(exc, true);
                 return new byte[0];
             }
             return deviceID;
@@ -702,8 +703,8 @@ namespace Flex.PriroNex.Mobile
         }
 
         /// <summary>
-        /// BeginReportExceptions is asynchronous, so the log file is deleted without waiting for
-        /// delivery. A failed send loses those entries.
+        /// The log file is deleted only once the server has taken its entries; a failed send keeps
+        /// them for the next time.
         /// </summary>
         public void SendUnreportedExceptions()
         {
@@ -720,7 +721,7 @@ namespace Flex.PriroNex.Mobile
                 if (exceptionsFromLog.Trim().Length == 0)
                     return;
                 exceptionsFromLog = "EXCEPTIONS FROM LOG FILE\n  " + exceptionsFromLog;
-                CreateWebService().BeginReportExceptions(exceptionsFromLog, null, null);
+                CreateWebService().ReportExceptions(exceptionsFromLog);
                 File.Delete(LocalConfigurations.ExceptionsLogFileName);
             }
             catch (Exception exc)

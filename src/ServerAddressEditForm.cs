@@ -102,6 +102,7 @@ namespace Flex.PriroNex.Mobile
 		{
 			txtIPAddress.Enabled = optIPAddress.Checked;
 			txtServerName.Enabled = optServerName.Checked;
+			RefreshResuldedURI();
 		}
 
 		/// <summary>

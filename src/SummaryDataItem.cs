@@ -32,9 +32,9 @@ namespace Flex.PriroNex.Mobile
 
         public string Description
         {
-            // Convert.ToInt32 rounds halves to even, so a quantity of 2.5 shows as "2 x" and 3.5
-            // as "4 x". Value is not rounded.
-            get { return Convert.ToInt32(Quantity).ToString() + " x " + this.Product.Name;}
+            // As an open order's line: a quantity of 2.5 shows as "2.5 x", a whole one without
+            // decimals.
+            get { return Quantity.ToString("0.##") + " x " + this.Product.Name;}
         }
     }
 }

@@ -78,12 +78,14 @@ namespace Flex.PriroNex.Mobile
 		private void butViewTableOrders_Click(object sender, EventArgs e)
 		{
 			// The viewer's result is ignored and this dialog stays open, as with returns below.
-			new TableOrdersViewer(ServicesFactory.GetService<IOrderService>().GetOpenOrders(_takenTable), "Masa " + _takenTable.Name).ShowDialog();
+			using (TableOrdersViewer viewer = new TableOrdersViewer(ServicesFactory.GetService<IOrderService>().GetOpenOrders(_takenTable), "Masa " + _takenTable.Name))
+				viewer.ShowDialog();
 		}
 
 		private void butRetur_Click(object sender, EventArgs e)
 		{
-			new ReturForm(ServicesFactory.GetService<IOrderService>().GetOpenOrders(_takenTable), "Masa " + _takenTable.Name).ShowDialog();
+			using (ReturForm returForm = new ReturForm(ServicesFactory.GetService<IOrderService>().GetOpenOrders(_takenTable), "Masa " + _takenTable.Name))
+				returForm.ShowDialog();
 		}
 
 		private void butMoveOrdersToAnotherTable_Click(object sender, EventArgs e)
@@ -99,10 +101,13 @@ namespace Flex.PriroNex.Mobile
 				return;
 			}
 
-			if (DialogResult.OK == new OrdersMovingConfirmationForm(_takenTable, table).ShowDialog())
+			using (OrdersMovingConfirmationForm confirmationForm = new OrdersMovingConfirmationForm(_takenTable, table))
 			{
-				DialogResult = DialogResult.OK;
-				Close();
+				if (DialogResult.OK == confirmationForm.ShowDialog())
+				{
+					DialogResult = DialogResult.OK;
+					Close();
+				}
 			}
 		}
 
@@ -249,7 +254,8 @@ namespace Flex.PriroNex.Mobile
 			foreach (LocalOpenOrder localOpenOrder in ServicesFactory.GetService<IOrderService>().GetOpenOrders(takenTable))
 				allItems.AddRange(localOpenOrder.OpenOrderItems);
 
-			return new BillNotesBuilderForm(new BillNotesBuilder(takenTable, ServicesFactory.GetService<IBillingService>(), allItems.ToArray(), ServicesFactory.GetService<ICustomerService>())).ShowDialog();
+			using (BillNotesBuilderForm billForm = new BillNotesBuilderForm(new BillNotesBuilder(takenTable, ServicesFactory.GetService<IBillingService>(), allItems.ToArray(), ServicesFactory.GetService<ICustomerService>())))
+				return billForm.ShowDialog();
 		}
 	}
 }

@@ -29,10 +29,12 @@ namespace Flex.PriroNex.Mobile
             // dialog.
             if (theBillNotes.Count == 1)
             {
-                return new TransactionClosingMethodSelector_SingleBillNoteUseCase(theBillNotes[0].BillNote).ShowDialog();
+                using (TransactionClosingMethodSelector_SingleBillNoteUseCase selector = new TransactionClosingMethodSelector_SingleBillNoteUseCase(theBillNotes[0].BillNote))
+                    return selector.ShowDialog();
             }
 
-            return new TransactionClosingMethodSelector_MultipleBillNotesUseCase(theBillNotes).ShowDialog();
+            using (TransactionClosingMethodSelector_MultipleBillNotesUseCase selector = new TransactionClosingMethodSelector_MultipleBillNotesUseCase(theBillNotes))
+                return selector.ShowDialog();
         }
 
         public class TheBillNote

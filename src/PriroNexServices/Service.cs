@@ -209,9 +209,5 @@ namespace Flex.PriroNex.Mobile.PriroNexServices {
             object[] results = this.Invoke("SendOrderOnProtocol", new object[] {order});
             return ((UndeliverableProduct[])(results[0]));
         }
-
-        public IAsyncResult BeginReportExceptions(string exceptions, AsyncCallback callback, object asyncState) {
-            return this.BeginInvoke("ReportExceptions", new object[] {exceptions}, callback, asyncState);
-        }
     }
 }

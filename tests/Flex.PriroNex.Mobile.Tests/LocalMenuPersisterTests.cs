@@ -33,10 +33,10 @@ namespace Flex.PriroNex.Mobile.Tests
             ProductServingOption[] options = new MenuMapper(read.Menu).GetProduct(SampleMenu.Ciorba).ServingOptions;
             Assert.Equal(new[] { "Cu smantana", "Fara smantana", "Cu paine" }, options.Select(o => o.Description));
 
-            // A table taken when saved comes back free; only the first ten members are kept.
+            // A table taken when saved comes back free; every member is kept.
             Assert.Equal(new[] { 11, 12 }, read.Saloons[1].FreeTables.Select(t => t.ID));
             Assert.Empty(read.Saloons[1].TakenTables);
-            Assert.Equal(10, read.Customers.Length);
+            Assert.Equal(12, read.Customers.Length);
             ClubMemberBean popescu = read.Customers[0];
             Assert.Equal(new object[] { "100001", "Popescu Ion", true, true }, new object[] { popescu.CardNumber, popescu.Name, popescu.CanHaveDiscount, popescu.HasFidelityCard });
             Assert.Equal(new[] { 2, 3, 4 }, popescu.AllowedPaymentTypes);

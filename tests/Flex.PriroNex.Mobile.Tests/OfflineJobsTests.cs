@@ -50,6 +50,13 @@ namespace Flex.PriroNex.Mobile.Tests
 
             services.Retur(Table.OpenItems(services, 2), "andrei", "parola");
             Assert.Null(Table.Taken(services, 2));
+
+            // In the kept order a returned item leaves its seat, and a seat left empty goes.
+            LocalOpenOrder order = new LocalOpenOrder(System.DateTime.Now);
+            order.AddOpenOrderItem(new LocalOpenOrderItem(1, 1, 1, items[0].Product, null, 5m, 5m));
+            order.AddOpenOrderItem(new LocalOpenOrderItem(2, 2, 1, items[1].Product, null, 4m, 4m));
+            order.RemoveOpenOrderItem(2);
+            Assert.Equal(new[] { "1: 1 x Cafea" }, order.SeatOrders.SelectMany(s => s.Items.Select(i => s.SeatNumber + ": " + i.Description)));
         }
 
         [Fact]

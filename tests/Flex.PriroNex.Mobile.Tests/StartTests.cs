@@ -127,6 +127,38 @@ namespace Flex.PriroNex.Mobile.Tests
         }
 
         [Fact]
+        public void WithoutANetworkTheLoginWaitsOnceForTheConnectionAndCancelStopsWaiting()
+        {
+            TestEnvironment.Use(WorkingMode.OnLine);
+            NoNetwork network = new NoNetwork();
+            typeof(ServicesFactory).GetField("_onlineNetworkConnectionManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, network);
+            int waiting = 0;
+            new Script()
+                .Then<LoginForm>(f =>
+                {
+                    LogIn(f, "Ion", "1234");
+                    LogIn(f, "Ion", "1234");
+                    waiting = network.Waiting;
+                    Script.Tap(f, "butCancel");
+                })
+                .Run(() => LoginForm.Login());
+
+            Assert.Equal(1, waiting);
+            Assert.Equal(0, network.Waiting);
+        }
+
+        private class NoNetwork : INetworkConnectionManager
+        {
+            public event ConnectedEventHandler Connected;
+            public int Waiting { get { return Connected == null ? 0 : Connected.GetInvocationList().Length; } }
+            public bool IsConnected { get { return false; } }
+            public void Start() { }
+            public void End() { }
+            public void ShowWait() { }
+            public void HideWait() { }
+        }
+
+        [Fact]
         public void OfflineIsRefusedUntilTheMenuIsSavedLocally()
         {
             Registry.SetValue(OfflineKey, "AllowWorkOffline", "Yes");
