@@ -5,8 +5,6 @@ using System.Xml.Serialization;
 using Microsoft.WindowsMobile.Status;
 using Microsoft.WindowsCE.Forms;
 
-#region File FlexPriroNex_mobile.zip/Flex/PriroNex/Mobile/Utils/ClubTableAndMember.cs
-
 namespace Flex.PriroNex.Mobile
 {
     #region ClubTableAndMember
@@ -154,4 +152,3 @@ namespace Flex.PriroNex.Mobile
     }
     #endregion
 }
-#endregion
