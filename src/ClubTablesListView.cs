@@ -103,9 +103,9 @@ namespace Flex.PriroNex.Mobile
             this.pnlNavigationBar.Controls.Add(this.butNextPage);
             this.pnlNavigationBar.Controls.Add(this.butPreviousPage);
             this.pnlNavigationBar.Dock = DockStyle.Bottom;
-            this.pnlNavigationBar.Location = new Point(0, 0xcc);
+            this.pnlNavigationBar.Location = new Point(0, 204);
             this.pnlNavigationBar.Name = "pnlNavigationBar";
-            this.pnlNavigationBar.Size = new Size(230, 0x17);
+            this.pnlNavigationBar.Size = new Size(230, 23);
 
             this.pnlTables.AutoScroll = true;
             this.pnlTables.Controls.Add(this.clubTableListViewItem19);
@@ -135,132 +135,132 @@ namespace Flex.PriroNex.Mobile
             this.pnlTables.Dock = DockStyle.Fill;
             this.pnlTables.Location = new Point(0, 0);
             this.pnlTables.Name = "pnlTables";
-            this.pnlTables.Size = new Size(230, 0xcc);
+            this.pnlTables.Size = new Size(230, 204);
 
-            this.clubTableListViewItem19.Location = new Point(0xc3, 0x99);
+            this.clubTableListViewItem19.Location = new Point(195, 153);
             this.clubTableListViewItem19.Name = "clubTableListViewItem19";
-            this.clubTableListViewItem19.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem19.TabIndex = 0x17;
+            this.clubTableListViewItem19.Size = new Size(32, 46);
+            this.clubTableListViewItem19.TabIndex = 23;
 
-            this.clubTableListViewItem20.Location = new Point(0x9d, 0x99);
+            this.clubTableListViewItem20.Location = new Point(157, 153);
             this.clubTableListViewItem20.Name = "clubTableListViewItem20";
-            this.clubTableListViewItem20.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem20.TabIndex = 0x16;
+            this.clubTableListViewItem20.Size = new Size(32, 46);
+            this.clubTableListViewItem20.TabIndex = 22;
 
-            this.clubTableListViewItem21.Location = new Point(0x77, 0x99);
+            this.clubTableListViewItem21.Location = new Point(119, 153);
             this.clubTableListViewItem21.Name = "clubTableListViewItem21";
-            this.clubTableListViewItem21.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem21.TabIndex = 0x15;
+            this.clubTableListViewItem21.Size = new Size(32, 46);
+            this.clubTableListViewItem21.TabIndex = 21;
 
-            this.clubTableListViewItem22.Location = new Point(0x51, 0x99);
+            this.clubTableListViewItem22.Location = new Point(81, 153);
             this.clubTableListViewItem22.Name = "clubTableListViewItem22";
-            this.clubTableListViewItem22.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem22.Size = new Size(32, 46);
             this.clubTableListViewItem22.TabIndex = 20;
 
-            this.clubTableListViewItem23.Location = new Point(0x2b, 0x99);
+            this.clubTableListViewItem23.Location = new Point(43, 153);
             this.clubTableListViewItem23.Name = "clubTableListViewItem23";
-            this.clubTableListViewItem23.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem23.TabIndex = 0x13;
+            this.clubTableListViewItem23.Size = new Size(32, 46);
+            this.clubTableListViewItem23.TabIndex = 19;
 
-            this.clubTableListViewItem24.Location = new Point(5, 0x99);
+            this.clubTableListViewItem24.Location = new Point(5, 153);
             this.clubTableListViewItem24.Name = "clubTableListViewItem24";
-            this.clubTableListViewItem24.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem24.TabIndex = 0x12;
+            this.clubTableListViewItem24.Size = new Size(32, 46);
+            this.clubTableListViewItem24.TabIndex = 18;
 
-            this.clubTableListViewItem13.Location = new Point(0xc3, 0x67);
+            this.clubTableListViewItem13.Location = new Point(195, 103);
             this.clubTableListViewItem13.Name = "clubTableListViewItem13";
-            this.clubTableListViewItem13.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem13.TabIndex = 0x11;
+            this.clubTableListViewItem13.Size = new Size(32, 46);
+            this.clubTableListViewItem13.TabIndex = 17;
 
-            this.clubTableListViewItem14.Location = new Point(0x9d, 0x67);
+            this.clubTableListViewItem14.Location = new Point(157, 103);
             this.clubTableListViewItem14.Name = "clubTableListViewItem14";
-            this.clubTableListViewItem14.Size = new Size(0x20, 0x2e);
-            this.clubTableListViewItem14.TabIndex = 0x10;
+            this.clubTableListViewItem14.Size = new Size(32, 46);
+            this.clubTableListViewItem14.TabIndex = 16;
 
-            this.clubTableListViewItem15.Location = new Point(0x77, 0x67);
+            this.clubTableListViewItem15.Location = new Point(119, 103);
             this.clubTableListViewItem15.Name = "clubTableListViewItem15";
-            this.clubTableListViewItem15.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem15.Size = new Size(32, 46);
             this.clubTableListViewItem15.TabIndex = 15;
 
-            this.clubTableListViewItem16.Location = new Point(0x51, 0x67);
+            this.clubTableListViewItem16.Location = new Point(81, 103);
             this.clubTableListViewItem16.Name = "clubTableListViewItem16";
-            this.clubTableListViewItem16.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem16.Size = new Size(32, 46);
             this.clubTableListViewItem16.TabIndex = 14;
 
-            this.clubTableListViewItem17.Location = new Point(0x2b, 0x67);
+            this.clubTableListViewItem17.Location = new Point(43, 103);
             this.clubTableListViewItem17.Name = "clubTableListViewItem17";
-            this.clubTableListViewItem17.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem17.Size = new Size(32, 46);
             this.clubTableListViewItem17.TabIndex = 13;
 
-            this.clubTableListViewItem18.Location = new Point(5, 0x67);
+            this.clubTableListViewItem18.Location = new Point(5, 103);
             this.clubTableListViewItem18.Name = "clubTableListViewItem18";
-            this.clubTableListViewItem18.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem18.Size = new Size(32, 46);
             this.clubTableListViewItem18.TabIndex = 12;
 
-            this.clubTableListViewItem7.Location = new Point(0xc3, 0x35);
+            this.clubTableListViewItem7.Location = new Point(195, 53);
             this.clubTableListViewItem7.Name = "clubTableListViewItem7";
-            this.clubTableListViewItem7.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem7.Size = new Size(32, 46);
             this.clubTableListViewItem7.TabIndex = 11;
 
-            this.clubTableListViewItem8.Location = new Point(0x9d, 0x35);
+            this.clubTableListViewItem8.Location = new Point(157, 53);
             this.clubTableListViewItem8.Name = "clubTableListViewItem8";
-            this.clubTableListViewItem8.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem8.Size = new Size(32, 46);
             this.clubTableListViewItem8.TabIndex = 10;
 
-            this.clubTableListViewItem9.Location = new Point(0x77, 0x35);
+            this.clubTableListViewItem9.Location = new Point(119, 53);
             this.clubTableListViewItem9.Name = "clubTableListViewItem9";
-            this.clubTableListViewItem9.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem9.Size = new Size(32, 46);
             this.clubTableListViewItem9.TabIndex = 9;
 
-            this.clubTableListViewItem10.Location = new Point(0x51, 0x35);
+            this.clubTableListViewItem10.Location = new Point(81, 53);
             this.clubTableListViewItem10.Name = "clubTableListViewItem10";
-            this.clubTableListViewItem10.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem10.Size = new Size(32, 46);
             this.clubTableListViewItem10.TabIndex = 8;
 
-            this.clubTableListViewItem11.Location = new Point(0x2b, 0x35);
+            this.clubTableListViewItem11.Location = new Point(43, 53);
             this.clubTableListViewItem11.Name = "clubTableListViewItem11";
-            this.clubTableListViewItem11.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem11.Size = new Size(32, 46);
             this.clubTableListViewItem11.TabIndex = 7;
 
-            this.clubTableListViewItem12.Location = new Point(5, 0x35);
+            this.clubTableListViewItem12.Location = new Point(5, 53);
             this.clubTableListViewItem12.Name = "clubTableListViewItem12";
-            this.clubTableListViewItem12.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem12.Size = new Size(32, 46);
             this.clubTableListViewItem12.TabIndex = 6;
 
-            this.clubTableListViewItem6.Location = new Point(0xc3, 3);
+            this.clubTableListViewItem6.Location = new Point(195, 3);
             this.clubTableListViewItem6.Name = "clubTableListViewItem6";
-            this.clubTableListViewItem6.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem6.Size = new Size(32, 46);
             this.clubTableListViewItem6.TabIndex = 5;
 
-            this.clubTableListViewItem5.Location = new Point(0x9d, 3);
+            this.clubTableListViewItem5.Location = new Point(157, 3);
             this.clubTableListViewItem5.Name = "clubTableListViewItem5";
-            this.clubTableListViewItem5.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem5.Size = new Size(32, 46);
             this.clubTableListViewItem5.TabIndex = 4;
 
-            this.clubTableListViewItem4.Location = new Point(0x77, 3);
+            this.clubTableListViewItem4.Location = new Point(119, 3);
             this.clubTableListViewItem4.Name = "clubTableListViewItem4";
-            this.clubTableListViewItem4.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem4.Size = new Size(32, 46);
             this.clubTableListViewItem4.TabIndex = 3;
 
-            this.clubTableListViewItem3.Location = new Point(0x51, 3);
+            this.clubTableListViewItem3.Location = new Point(81, 3);
             this.clubTableListViewItem3.Name = "clubTableListViewItem3";
-            this.clubTableListViewItem3.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem3.Size = new Size(32, 46);
             this.clubTableListViewItem3.TabIndex = 2;
 
-            this.clubTableListViewItem2.Location = new Point(0x2b, 3);
+            this.clubTableListViewItem2.Location = new Point(43, 3);
             this.clubTableListViewItem2.Name = "clubTableListViewItem2";
-            this.clubTableListViewItem2.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem2.Size = new Size(32, 46);
             this.clubTableListViewItem2.TabIndex = 1;
 
             this.clubTableListViewItem1.Location = new Point(5, 3);
             this.clubTableListViewItem1.Name = "clubTableListViewItem1";
-            this.clubTableListViewItem1.Size = new Size(0x20, 0x2e);
+            this.clubTableListViewItem1.Size = new Size(32, 46);
             this.clubTableListViewItem1.TabIndex = 0;
 
             this.butNextPage.Dock = DockStyle.Right;
-            this.butNextPage.Location = new Point(0xc3, 0);
+            this.butNextPage.Location = new Point(195, 0);
             this.butNextPage.Name = "butNextPage";
-            this.butNextPage.Size = new Size(0x23, 0x17);
+            this.butNextPage.Size = new Size(35, 23);
             this.butNextPage.TabIndex = 1;
             this.butNextPage.Text = ">>";
             this.butNextPage.Click += new EventHandler(this.butNextPage_Click);
@@ -268,7 +268,7 @@ namespace Flex.PriroNex.Mobile
             this.butPreviousPage.Dock = DockStyle.Left;
             this.butPreviousPage.Location = new Point(0, 0);
             this.butPreviousPage.Name = "butPreviousPage";
-            this.butPreviousPage.Size = new Size(0x23, 0x17);
+            this.butPreviousPage.Size = new Size(35, 23);
             this.butPreviousPage.TabIndex = 0;
             this.butPreviousPage.Text = "<<";
             this.butPreviousPage.Click += new EventHandler(this.butPreviousPage_Click);
@@ -278,7 +278,7 @@ namespace Flex.PriroNex.Mobile
             this.Controls.Add(this.pnlTables);
             this.Controls.Add(this.pnlNavigationBar);
             this.Name = "ClubTablesListView";
-            this.Size = new Size(230, 0xe3);
+            this.Size = new Size(230, 227);
             this.pnlNavigationBar.ResumeLayout(false);
             this.pnlTables.ResumeLayout(false);
             this.ResumeLayout(false);
