@@ -20,7 +20,7 @@ namespace Flex.PriroNex.Mobile
     /// <summary>
     /// Returning items needs a supervisor's name and password.
     /// </summary>
-    void Retur(LocalOpenOrderItem[] openOrderItem, string supervisor, string supervisorPassword);
+    void Retur(LocalOpenOrderItem[] openOrderItems, string supervisor, string supervisorPassword);
     void MoveOrdersToAnotherTable(LocalOpenOrderItem[] openOrderItems, ClubTable destinationTable);
     void PrintOpenOrders(TakenTable table);
 

@@ -66,7 +66,7 @@ namespace Flex.PriroNex.Mobile
                     return;
 
                 int downExtent = 0;
-                int w = 0;
+                int indent = 0;
 
                 foreach (IFoodMenuItem itm in value)
                 {
@@ -75,10 +75,10 @@ namespace Flex.PriroNex.Mobile
                     control.Text = itm.Name;
                     // Example: in a 227-wide client area the third link starts at x=20 and is 207
                     // wide.
-                    control.Size = new Size(this.ClientRectangle.Width - w, this.ITEM_HIGHT );
-                    control.Location = new Point(w, downExtent);
+                    control.Size = new Size(this.ClientRectangle.Width - indent, this.ITEM_HIGHT );
+                    control.Location = new Point(indent, downExtent);
 
-                    w += 10;
+                    indent += 10;
                     downExtent += control.Size.Height + 2;
                     
                     control.Click += ClickEventHandler;

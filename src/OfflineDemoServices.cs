@@ -351,9 +351,9 @@ namespace Flex.PriroNex.Mobile
             MessageBox.Show("Simularea nu are sens in modul de lucru Offline");
         }
 
-        public void Retur(LocalOpenOrderItem[] openOrderItem, string supervisor, string supervisorPassword)
+        public void Retur(LocalOpenOrderItem[] openOrderItems, string supervisor, string supervisorPassword)
         {
-            RemoveLocalOpenOrders(openOrderItem);
+            RemoveLocalOpenOrders(openOrderItems);
         }
 
         /// <summary>
@@ -442,10 +442,10 @@ namespace Flex.PriroNex.Mobile
         /// </summary>
         public void SendBills(BillNote[] bills)
         {
-            List<LocalOpenOrderItem> _items=new List<LocalOpenOrderItem>();
+            List<LocalOpenOrderItem> items=new List<LocalOpenOrderItem>();
             foreach(BillNote billNote in bills)
-                _items.AddRange(billNote.Items);
-            RemoveLocalOpenOrders(_items.ToArray());
+                items.AddRange(billNote.Items);
+            RemoveLocalOpenOrders(items.ToArray());
             if(bills.Length == 1)
                  MessageBox.Show("S-a tiparit o nota de plata");
             else

@@ -115,15 +115,15 @@ namespace Flex.PriroNex.Mobile
             // Controls[4].
             for (int i = 0; i < MaxSeatsOnPage; i++)
             {
-                int panelIcon = MaxSeatsOnPage - i - 1;
+                int viewIndex = MaxSeatsOnPage - i - 1;
                 // Views beyond the items on this page are hidden, not cleared.
                 if (i < CurrentPage.Items.Count)
                 {
-                    panelCurrentPage.Controls[panelIcon].Visible = true;
-                    GetOrderPerSeatView(panelIcon).ShowItems(CurrentPage.Items[i].OrderPerSeat, CurrentPage.Items[i].OrderItems);
+                    panelCurrentPage.Controls[viewIndex].Visible = true;
+                    GetOrderPerSeatView(viewIndex).ShowItems(CurrentPage.Items[i].OrderPerSeat, CurrentPage.Items[i].OrderItems);
                 }
                 else
-                    panelCurrentPage.Controls[panelIcon].Visible = false;
+                    panelCurrentPage.Controls[viewIndex].Visible = false;
             }
             UpdateNaviagionButtons();
         }

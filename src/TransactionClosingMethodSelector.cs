@@ -15,10 +15,10 @@ namespace Flex.PriroNex.Mobile
 
             for (int i = 0; i < allBillNotes.Count; i++)
             {
-                BillNote gBillNote = allBillNotes[i];
+                BillNote billNote = allBillNotes[i];
 
-                if (gBillNote.Customer.TransactionClosingMethods.Length > 1)
-                    theBillNotes.Add(new TheBillNote(gBillNote, i + 1));
+                if (billNote.Customer.TransactionClosingMethods.Length > 1)
+                    theBillNotes.Add(new TheBillNote(billNote, i + 1));
             }
 
             // With nothing to choose, returns OK without showing a dialog.
